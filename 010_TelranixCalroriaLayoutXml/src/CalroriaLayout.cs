@@ -585,8 +585,8 @@ namespace Telranix.CalroriaLayoutXml
                                 foreach (Spread spread in pg.Front.SpreadLayout.Spreads)
                                 {
                                     // AddPage gives both pages of a facing pair the index
-                                    // Length/2, so these spreads step down by 1.
-                                    spread.Index -= 1;
+                                    // Length/2, so each page takes the pair index of its new slot.
+                                    spread.Index = j / 2;
                                 }
                                 break;
                             default:

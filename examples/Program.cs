@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using AexReader;
+using Telranix.CalroriaLayoutXml;
+
+namespace Examples
+{
+    /// <summary>Does the host program's part for each library: Examples.exe LIBRARY ARGS...</summary>
+    static class Program
+    {
+        static readonly Dictionary<string, Action<string[]>> Entries = new Dictionary<string, Action<string[]>>
+        {
+            // aex ARCHIVE [INDEX DEST]: list an archive, optionally extract image INDEX to DEST.
+            ["aex"] = a =>
+            {
+                Console.WriteLine("images: " + AexProcessor.GetImageCount(a[0]));
+                foreach (var pair in AexProcessor.GetImageIDAndName(a[0]))
+                    Console.WriteLine(pair.Key + ": " + pair.Value);
+                AexProcessor.Enumerate(a[0], new AexProcessor.EnumerateContext
+                {
+                    GotThumbnail = (id, size, data) => Console.WriteLine("thumbnail " + id + "/" + size + ": " + (data == null ? "none" : data.Length + " bytes")),
+                });
+                if (a.Length > 2)
+                    Console.WriteLine("extracted: " + AexProcessor.ExtractImage(a[0], int.Parse(a[1]), a[2]));
+            },
+            // layout CATALOGUE.xml: describe each layout of a layout catalogue.
+            ["layout"] = a =>
+            {
+                LayoutFile file;
+                using (FileStream fs = File.OpenRead(a[0]))
+                    file = (LayoutFile)new XmlSerializer(typeof(LayoutFile)).Deserialize(fs);
+                foreach (CalroriaLayout layout in file.CalroriaLayouts ?? new CalroriaLayout[0])
+                {
+                    layout.SetLocationAndSizeForAllCells();
+                    Console.WriteLine(layout.Name + " (" + layout.Type + "): " + layout.GetSizeString() + (layout.IsPortrait ? ", portrait" : ", landscape") + (layout.IsDoubleSided ? ", double-sided" : ""));
+                    foreach (Spread spread in layout.Pages[0].Front.SpreadLayout.Spreads)
+                        Console.WriteLine("  cell " + spread.Index + " at " + spread.GetLocation().Left + "," + spread.GetLocation().Top + " size " + spread.GetSize().Width + "x" + spread.GetSize().Height);
+                }
+                CalroriaLayout d = CalroriaLayout.Default;
+                Console.WriteLine("default: " + d.GetSizeString());
+            },
+        };
+
+        static int Main(string[] args)
+        {
+            if (args.Length == 0 || !Entries.ContainsKey(args[0]))
+            {
+                Console.WriteLine("usage: Examples.exe {" + string.Join("|", Entries.Keys) + "} ARGS...");
+                return 1;
+            }
+            string[] rest = new string[args.Length - 1];
+            Array.Copy(args, 1, rest, 0, rest.Length);
+            Entries[args[0]](rest);
+            return 0;
+        }
+    }
+}
