@@ -4,6 +4,7 @@ using System.IO;
 using System.Xml.Serialization;
 using AexReader;
 using Telranix.CalroriaLayoutXml;
+using Telranix.SearchEngine;
 
 namespace Examples
 {
@@ -41,7 +42,26 @@ namespace Examples
                 CalroriaLayout d = CalroriaLayout.Default;
                 Console.WriteLine("default: " + d.GetSizeString());
             },
+            // search FOLDER [TEXT]: build the category tree, write the indexes, search the tree.
+            ["search"] = a =>
+            {
+                AEX3Category root = new AEX3Category(a[0]);
+                PrintTree(root, "");
+                root.GenerateData();
+                string text = a.Length > 1 ? a[1] : "";
+                List<IItem> found = root.GetItemsBySearch(text);
+                Console.WriteLine("found " + found.Count + " for \"" + text + "\"");
+                foreach (IItem item in found)
+                    Console.WriteLine("  " + item.DisplayName);
+            },
         };
+
+        static void PrintTree(Telranix.SearchEngine.Category category, string indent)
+        {
+            Console.WriteLine(indent + category.TreeName + "  (" + category.ContentFolderPath + ")");
+            foreach (Telranix.SearchEngine.Category sub in category.Subcategories)
+                PrintTree(sub, indent + "  ");
+        }
 
         static int Main(string[] args)
         {
