@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
+using System.Linq;
+using System.Threading;
 using AexReader;
+using ESDImageProcessor;
 using Telranix.CalroriaLayoutXml;
 using Telranix.SearchEngine;
 
@@ -53,6 +56,47 @@ namespace Examples
                 Console.WriteLine("found " + found.Count + " for \"" + text + "\"");
                 foreach (IItem item in found)
                     Console.WriteLine("  " + item.DisplayName);
+            },
+            // esd URL APPFOLDER USERFOLDER JOB ARGS: the content download parts against a content server.
+            ["esd"] = a =>
+            {
+                ESDImgProcessor.pWebserviceURL = a[0];
+                ESDImgProcessor.appFolder = a[1];
+                ESDImgProcessor.userFolder = a[2];
+                ESDImgProcessor.graphicFolder = a[1] + "\\Graphics\\";
+                ESDImgProcessor.templateExtension = ".xml";
+                ESDImgProcessor.fileTypes = new[] { "png", "jpg" };
+                ESDImgProcessor.xPathLink = "//Object[@Name='m_strPathLink']";
+                ESDImgProcessor.xPhotoPathLink = "//Object[@Name='m_strPhotoLink']";
+                ESDImgProcessor esd = new ESDImgProcessor();
+                switch (a[3])
+                {
+                    case "table": // ARCHIVE
+                        Console.WriteLine(esd.GetImageCount(a[4]) + " images: " + string.Join(", ", esd.GetImageNameList(a[4])));
+                        break;
+                    case "thumb": // IMAGEPATH INDEX SIZE: read, or fetch in the background and read again
+                        bool fetching = false;
+                        ManualResetEvent updated = null;
+                        byte[] thumb = esd.GetThumbnailData(a[4], int.Parse(a[5]), int.Parse(a[6]), ref fetching, ref updated);
+                        if (thumb == null && updated != null && updated.WaitOne(20000))
+                            thumb = esd.GetThumbnailData(a[4], int.Parse(a[5]), int.Parse(a[6]), ref fetching, ref updated);
+                        Console.WriteLine((fetching ? "fetched: " : "local: ") + (thumb == null ? "none" : thumb.Length + " bytes"));
+                        break;
+                    case "extract": // ARCHIVE INDEX DEST
+                        Console.WriteLine("extracted: " + esd.ExtractImageFromLax(a[4], int.Parse(a[5]), a[6]));
+                        break;
+                    case "plan": // LAYOUTFILE
+                        Dictionary<string, int> list = new Dictionary<string, int>();
+                        Console.WriteLine("total " + esd.GetLayoutAndGraphicSize(a[4], list) + " bytes: " + string.Join(", ", list.Select(p => p.Key + "=" + p.Value)));
+                        break;
+                    case "get": // GRAPHIC (relative to the user folder)
+                        int size = 0;
+                        Console.WriteLine("downloaded: " + esd.GetGraphicFromWeb(a[4], ref size) + ", " + size + " bytes");
+                        break;
+                    case "sync": // USERFILE
+                        Console.WriteLine("updated: " + ESDContentTreeDownload.Contentsynchronization(a[4]));
+                        break;
+                }
             },
         };
 

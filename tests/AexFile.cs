@@ -13,7 +13,7 @@ namespace Tests
 
         public class Image
         {
-            public string Name;          // stored as "folder\Name"
+            public string Name;          // stored as "img\Name" unless it holds a backslash
             public byte[] Data;
             public bool Zipped;
             public byte[][] Thumbs = new byte[3][];
@@ -44,9 +44,11 @@ namespace Tests
         public static string Write(string path, bool aex200, params Image[] images)
         {
             int head = aex200 ? 52 : 48, rec = aex200 ? 528 : 532;
+            // The data follows the header and the name table comes last, as the download parts
+            // expect.
             MemoryStream body = new MemoryStream();
             BinaryWriter bw = new BinaryWriter(body);
-            uint dataStart = (uint)(head + rec * images.Length);
+            uint dataStart = (uint)head;
             uint[,] offsets = new uint[images.Length, 4];
             for (int i = 0; i < images.Length; i++)
             {
@@ -66,20 +68,39 @@ namespace Tests
             {
                 if (aex200) w.Write(0);
                 w.Write((aex200 ? V200 : V201).ToByteArray());
-                w.Write((uint)(dataStart + body.Length)); w.Write(images.Length); w.Write(0); w.Write(dataStart);
-                w.Write(images.Length); w.Write(head); w.Write(0); w.Write(0);
+                uint table = (uint)(head + body.Length);
+                w.Write((uint)(table + rec * images.Length)); w.Write(images.Length); w.Write(0); w.Write(dataStart);
+                w.Write(images.Length); w.Write(table); w.Write(0); w.Write(0);
+                w.Write(body.ToArray());
                 for (int i = 0; i < images.Length; i++)
                 {
                     w.Write(i + 1);
                     byte[] name = new byte[512];
-                    Encoding.Unicode.GetBytes("img\\" + images[i].Name).CopyTo(name, 0);
+                    Encoding.Unicode.GetBytes(images[i].Name.Contains("\\") ? images[i].Name : "img\\" + images[i].Name).CopyTo(name, 0);
                     w.Write(name);
                     w.Write(offsets[i, 0]); w.Write(offsets[i, 1]); w.Write(offsets[i, 3]);
                     if (!aex200) w.Write(offsets[i, 2]);
                 }
-                w.Write(body.ToArray());
             }
             return path;
+        }
+
+        /// <summary>A thumbnail collection: ushort count, (ushort index, uint offset, uint length) each, data.</summary>
+        public static void WriteCollection(string path, params Tuple<int, string>[] thumbs)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write((ushort)thumbs.Length);
+                uint offset = (uint)(2 + 10 * thumbs.Length);
+                foreach (var t in thumbs)
+                {
+                    w.Write((ushort)t.Item1); w.Write(offset); w.Write((uint)t.Item2.Length);
+                    offset += (uint)t.Item2.Length;
+                }
+                foreach (var t in thumbs)
+                    w.Write(Encoding.ASCII.GetBytes(t.Item2));
+            }
         }
 
         /// <summary>A zlib stream: header, deflate data, Adler-32.</summary>

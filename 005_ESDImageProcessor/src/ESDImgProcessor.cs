@@ -750,7 +750,7 @@ namespace ESDImageProcessor
         public string GetThumbnailCollectionFileName(string imagePath, int nImageInx)
         {
             string sourceFolder = Path.GetDirectoryName(imagePath);
-            int ndx = sourceFolder.LastIndexOf('\\');
+            int ndx = sourceFolder.LastIndexOf(Path.DirectorySeparatorChar);
             // The last folder name is appended again, so the cache file sits inside the source
             // folder and is named after it.
             string layoutFolderName = sourceFolder + sourceFolder.Substring(ndx);
