@@ -87,9 +87,9 @@ namespace Telranix.ContentBrowser.Extension.Misc
                 // means one is already realized and is left alone.
                 if (0 != position.Offset) {
                     UIElementCollection children = panel.InternalChildren;
-                    // Child slot is the preceding realized container's index plus the gap, e.g.
-                    // Index 3, Offset 1 inserts at child 4.
-                    int itemContainerIndex = position.Index + position.Offset;
+                    // Child slot is just after the preceding realized container, whatever the
+                    // gap, e.g. Index 3, Offset 2 inserts at child 4.
+                    int itemContainerIndex = position.Index + 1;
                     UIElement item;
 
                     // NOTE: Using C# syntax that automatically call Dispose() instead of try{}finally{}:
