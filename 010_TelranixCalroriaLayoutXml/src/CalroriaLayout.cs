@@ -28,6 +28,14 @@ namespace Telranix.CalroriaLayoutXml
 		NoteCard = 0x00000200,
 		Envelope = 0x00010001,
 		Tiled = 0x00020001,
+		Card = 0x00000400,
+		Invitation = 0x00000800,
+		FlatPage = 0x00001000,
+		FlatCards = 0x00002000,
+		Calendar = 0x00004000,
+		Gift = 0x00008000,
+		Certificate = 0x00040000,
+		FullPages = 0x00080000,
 	}
     /// <summary>
     /// Layout Xml Format to store GCF Layout information

@@ -12,15 +12,12 @@ namespace IxvoLia.Feature.Windows
     using System.ComponentModel;
     using Telranix.ContentBrowser.Extension;
     using Telranix.ContentBrowser.Extension.TemplateItems;
-    using Telranix.ContentBrowser.Extension.TemplateItems.Asset;
     using Telranix.CalroriaLayoutXml;
     using IxvoLia.Feature;
     using IxvoLia;
-    using IxvoLia.Object;
     using HCSShell.UserControls.Preview3D;
     using WPFMitsuControls;
-    using HCSShell;
-    using HCSShell.Object;
+    using Grid = System.Windows.Controls.Grid;
 
     /// <summary>
     /// ContentPopupWindow.xaml 的交互逻辑
