@@ -6,6 +6,8 @@ using System.Linq;
 using System.Threading;
 using AexReader;
 using ESDImageProcessor;
+using NovaRegister;
+using PrintWizards.DoubleSide;
 using Telranix.CalroriaLayoutXml;
 using Telranix.SearchEngine;
 
@@ -97,6 +99,25 @@ namespace Examples
                         Console.WriteLine("updated: " + ESDContentTreeDownload.Contentsynchronization(a[4]));
                         break;
                 }
+            },
+            // registered PRODUCTID: is the product registered on this machine.
+            ["registered"] = a => Console.WriteLine("registered: " + RegisterProduct.IsRegistered(int.Parse(a[0]))),
+            // printer KEY [FEED ORDER FLIP | clear]: the saved setting of a printer; set or clear it first.
+            ["printer"] = a =>
+            {
+                if (a.Length > 3)
+                    DoubleSidePrintSettingManager.SetPrinterSetting(a[0], new DoubleSidePrintSetting { Feed = (PrinterFeed)Enum.Parse(typeof(PrinterFeed), a[1]), Order = (PrintOrder)Enum.Parse(typeof(PrintOrder), a[2]), LandscapeBackDirection = (PaperFlip)Enum.Parse(typeof(PaperFlip), a[3]) });
+                else if (a.Length > 1 && a[1] == "clear")
+                    DoubleSidePrintSettingManager.ClearPrinterSetting(a[0]);
+                DoubleSidePrintSetting setting;
+                Console.WriteLine(DoubleSidePrintSettingManager.GetPrinterSetting(a[0], out setting) ? setting.Name + ": " + setting.Feed + ", " + setting.Order + ", " + setting.LandscapeBackDirection : "no setting saved");
+            },
+            // printerdb PRINTERNAME: look the printer up in the printer database.
+            ["printerdb"] = a =>
+            {
+                DoubleSidePrintSetting setting;
+                Console.WriteLine(DoubleSidePrintSettingManager.CheckDuplexDatabase(a[0], out setting) ? "duplex: " + setting.Feed + ", " + setting.Order + ", " + setting.LandscapeBackDirection : "duplex: not listed");
+                Console.WriteLine("envelope: " + (DoubleSidePrintSettingManager.CheckEnvelopeDatabase(a[0]) ? "listed" : "not listed"));
             },
         };
 

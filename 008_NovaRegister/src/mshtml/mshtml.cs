@@ -3,6 +3,16 @@ using System.Runtime.InteropServices;
 
 namespace mshtml
 {
+	//
+	// Summary:
+	//     The base interface of an HTML document.
+	[ComImport]
+	[Guid("626FC520-A41E-11CF-A731-00A0C9082637")]
+	[TypeIdentifier]
+	public interface IHTMLDocument
+	{
+	}
+
 	// 
 	// Summary:
 	//     Defines an HTML document.

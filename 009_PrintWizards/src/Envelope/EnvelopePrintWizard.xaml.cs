@@ -2,7 +2,6 @@ using System.Printing;
 using System.Windows;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
-using CommonUtil;
 using PrintWizards.DoubleSide;
 
 namespace PrintWizards.Envelope

@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace Tests
+{
+    static class ScratchHome
+    {
+        /// <summary>
+        /// Before any test runs: a scratch home for the per-user files, which Mono places under
+        /// XDG_DATA_HOME (LocalApplicationData).
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Set()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+        }
+    }
+}
