@@ -119,6 +119,15 @@ namespace Examples
                 Console.WriteLine(DoubleSidePrintSettingManager.CheckDuplexDatabase(a[0], out setting) ? "duplex: " + setting.Feed + ", " + setting.Order + ", " + setting.LandscapeBackDirection : "duplex: not listed");
                 Console.WriteLine("envelope: " + (DoubleSidePrintSettingManager.CheckEnvelopeDatabase(a[0]) ? "listed" : "not listed"));
             },
+            // encrypt TEXT: encrypt a text as the share module stores it, and decrypt it again.
+            ["encrypt"] = a =>
+            {
+                string cipher = ShareModule.Encryption.Encrypt(a[0]);
+                Console.WriteLine(cipher);
+                Console.WriteLine(ShareModule.Encryption.Decrypt(cipher));
+            },
+            // wab: is a Windows Address Book recorded on this machine.
+            ["wab"] = a => Console.WriteLine("address book: " + Telranix.WABContact.WABContactReader.WABExists),
         };
 
         static void PrintTree(Telranix.SearchEngine.Category category, string indent)

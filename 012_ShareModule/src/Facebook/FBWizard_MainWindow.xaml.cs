@@ -1,5 +1,4 @@
 using IxvoLia;
-using CalroriaUtils;
 using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;

@@ -52,6 +52,18 @@ namespace ShareModule.Facebook
             lstFriends.IsEnabled = true;
         }
 
+        /// <summary>
+        /// Lists the signed-in user's friends, each as an FBProfile of its name and id.
+        /// </summary>
+        private void PopulateFriendsList()
+        {
+            JsonObject friends = (JsonObject)FBClient.Get("me/friends");
+            foreach (JsonObject friend in (System.Collections.IEnumerable)friends["data"])
+            {
+                lstFriends.Items.Add(new FBProfile((string)friend["name"], (string)friend["id"]));
+            }
+        }
+
         private string GetProfilePictureUrl(FBProfile profile)
         {
             if(profile == null)
