@@ -75,25 +75,33 @@ namespace ESDImageProcessor
             }
         }
 
+        /// <summary>Writes downloaded data to path, unpacking it when the server marked it compressed.</summary>
+        public bool SaveDownload(string path, byte[] data, bool compressed)
+        {
+            return compressed ? UnCompressData(path, data) : SaveImageDataToFile(path, data);
+        }
+
         /// <summary>
         /// Sets each entry to the byte size of its download and returns the total. With
-        /// withTemplateGraphics, each template in the list is fetched first and the graphics it
-        /// needs that are not on this machine are added to the list.
+        /// withTemplateGraphics, the graphics that each template in the list needs and that are
+        /// not on this machine are added to the list and counted too.
         /// </summary>
         public int DownloadFileSize(Dictionary<string, int> downloadList, bool withTemplateGraphics)
         {
-            if (withTemplateGraphics)
+            string templateExtension = ESDImgProcessor.templateExtension.ToLower();
+            List<string> listed = downloadList.Keys.ToList();
+            int total = 0;
+            foreach (string key in listed)
             {
-                string templateExtension = ESDImgProcessor.templateExtension.ToLower();
-                foreach (string template in downloadList.Keys.Where(k => k.ToLower().Contains(templateExtension)).ToList())
+                bool compressed;
+                byte[] data = MeasureDownload(key, downloadList, out compressed);
+                total += downloadList[key];
+                if (withTemplateGraphics && data != null && key.ToLower().Contains(templateExtension))
                 {
                     string tempFile = Path.GetTempFileName();
                     try
                     {
-                        string type = string.Empty;
-                        bool compressed = false;
-                        byte[] data = DownloadImageFromWeb(template, ref type, ref compressed, ESDImgProcessor.productID);
-                        if (data != null && (compressed ? UnCompressData(tempFile, data) : SaveImageDataToFile(tempFile, data)))
+                        if (SaveDownload(tempFile, data, compressed))
                             new ESDImgProcessor().CheckGraphicSize(tempFile, downloadList);
                     }
                     finally
@@ -102,17 +110,24 @@ namespace ESDImageProcessor
                     }
                 }
             }
-
-            int total = 0;
-            foreach (string key in downloadList.Keys.ToList())
+            // The graphics the templates added.
+            foreach (string key in downloadList.Keys.Except(listed).ToList())
             {
-                string type = string.Empty;
-                bool compressed = false;
-                byte[] data = DownloadImageFromWeb(key, ref type, ref compressed, ESDImgProcessor.productID);
-                downloadList[key] = data == null ? 0 : data.Length;
+                bool compressed;
+                MeasureDownload(key, downloadList, out compressed);
                 total += downloadList[key];
             }
             return total;
+        }
+
+        /// <summary>Downloads an entry, sets its size in the list and returns the data (null when missing).</summary>
+        private byte[] MeasureDownload(string key, Dictionary<string, int> downloadList, out bool compressed)
+        {
+            string type = string.Empty;
+            compressed = false;
+            byte[] data = DownloadImageFromWeb(key, ref type, ref compressed, ESDImgProcessor.productID);
+            downloadList[key] = data == null ? 0 : data.Length;
+            return data;
         }
 
         /// <summary>

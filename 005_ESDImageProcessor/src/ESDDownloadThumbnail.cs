@@ -69,10 +69,7 @@ namespace ESDImageProcessor
                 return;
             lock (ESDImgProcessor.fileWriteObject)
             {
-                if (compressed)
-                    downloadProcess.UnCompressData(_collectionFile, data);
-                else
-                    downloadProcess.SaveImageDataToFile(_collectionFile, data);
+                downloadProcess.SaveDownload(_collectionFile, data, compressed);
             }
         }
     }
