@@ -67,8 +67,15 @@ namespace Telranix.SearchEngine
         public virtual List<IItem> GetItemsBySearch(string strSearch)
         {
             List<IItem> items = new List<IItem>();
+            FindItems(strSearch, items);
+            items.Sort(new ItemComparer());
+            return items;
+        }
+
+        private void FindItems(string strSearch, List<IItem> items)
+        {
             foreach (Category category in Subcategories)
-                items.AddRange(category.GetItemsBySearch(strSearch));
+                category.FindItems(strSearch, items);
             if (!IsDirectory())
             {
                 if (!_CategoryDataLoaded)
@@ -85,8 +92,6 @@ namespace Telranix.SearchEngine
                         items.Add(_Items[id.Id - 1]);
                 }
             }
-            items.Sort(new ItemComparer());
-            return items;
         }
 
         /// <summary>
