@@ -141,16 +141,22 @@ namespace ESDWebServiceStub
         {
             if (string.IsNullOrEmpty(relativePath))
                 return null;
-            string path = Path.GetFullPath(Path.Combine(_root, relativePath.Replace('\\', '/').TrimStart('/')));
+            string path = Local(relativePath);
             return path.StartsWith(_root + Path.DirectorySeparatorChar) && File.Exists(path) ? path : null;
+        }
+
+        /// <summary>The full path under the content folder of a client path written with either separator.</summary>
+        private string Local(string relativePath)
+        {
+            return Path.GetFullPath(Path.Combine(_root, relativePath.Replace('\\', '/').TrimStart('/')));
         }
 
         private string FindAnyExtension(string relativePath)
         {
-            string folder = Path.GetDirectoryName(Path.Combine(_root, relativePath.Replace('\\', '/').TrimStart('/')));
-            if (!Directory.Exists(folder) || !Path.GetFullPath(folder).StartsWith(_root, StringComparison.Ordinal))
+            string folder = Path.GetDirectoryName(Local(relativePath));
+            if (!Directory.Exists(folder) || !folder.StartsWith(_root, StringComparison.Ordinal))
                 return null;
-            string name = Path.GetFileName(relativePath.Replace('\\', '/'));
+            string name = Path.GetFileName(Local(relativePath));
             return Directory.GetFiles(folder, name + ".*").OrderBy(f => f).FirstOrDefault();
         }
 
