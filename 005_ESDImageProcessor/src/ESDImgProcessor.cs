@@ -394,10 +394,7 @@ namespace ESDImageProcessor
                 // may have written the file meanwhile.
                 if ((data1 != null) && (!File.Exists(thumbCollFiles)))
                 {
-                    if (isCompress)
-                        downloadProcess.UnCompressData(thumbCollFiles, data1);
-                    else
-                        downloadProcess.SaveImageDataToFile(thumbCollFiles, data1);
+                    downloadProcess.SaveDownload(thumbCollFiles, data1, isCompress);
                 }
 
                 LoadThumbImageLaxFile(thumbCollFiles, nImageInx, nThumbsize, ref data);
@@ -1780,14 +1777,7 @@ namespace ESDImageProcessor
                 byte[] data1 = downloadProcess.DownloadImageFromWeb(graphicFile, ref imageType, ref compressFile, 0);
                 if (data1 != null)
                 {
-                    if ((compressFile))
-                    {
-                        readOK = downloadProcess.UnCompressData(userFile, data1);
-                    }
-                    else
-                    {
-                        readOK = downloadProcess.SaveImageDataToFile(userFile, data1);
-                    }
+                    readOK = downloadProcess.SaveDownload(userFile, data1, compressFile);
                     size = data1.Length;
                 }
             }
