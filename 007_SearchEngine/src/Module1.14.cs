@@ -297,10 +297,10 @@ internal partial class Module1 {
                 *(short*)((nint)a + 1504) = (short)(angle + 100);
         }
         // Sets a step of 5 on each of the four percent edit fields.
-        ExchangeUnitStep((CEditUnit*)((nint)a + 448), 5.0);
-        ExchangeUnitStep((CEditUnit*)((nint)a + 240), 5.0);
-        ExchangeUnitStep((CEditUnit*)((nint)a + 872), 5.0);
-        ExchangeUnitStep((CEditUnit*)((nint)a + 664), 5.0);
+        ExchangeUnitStep((CEditUnit*)((nint)a + 448), pDX, 5.0);
+        ExchangeUnitStep((CEditUnit*)((nint)a + 240), pDX, 5.0);
+        ExchangeUnitStep((CEditUnit*)((nint)a + 872), pDX, 5.0);
+        ExchangeUnitStep((CEditUnit*)((nint)a + 664), pDX, 5.0);
     }
     internal static unsafe AFX_MSGMAP* GetShadowPageMessageMap(CInsShadowPage* a)
     {

@@ -826,7 +826,7 @@ internal partial class Module1 {
             // Clone gives the target its own layout object rather than sharing the source's
             // instance through two handles.
             Telranix.CalroriaLayoutXml.CalroriaLayout layout = ResolveLayoutFromHandle((GcHandleRef*)src);
-            StoreLayoutHandle((GcHandleRef*)target, layout.Clone());
+            GcHandleRefAssign((GcHandleRef*)target, layout.Clone());
         }
         return target;
     }
@@ -849,7 +849,7 @@ internal partial class Module1 {
         // second call does nothing.
         if (!(0 == (nint)currentLayout)) {
             CCalroriaLayout* layout = currentLayout;
-            FreeLayoutHandle((GcHandleRef*)layout);
+            GcHandleRefFree((GcHandleRef*)layout);
             delete(layout);
             currentLayout = null;
         }
@@ -1148,7 +1148,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void ScrapTabReleaseResource(CScrapTabWnd* window) {
-        ReleaseHandle(*(int*)((nint)window + 856));
+        ReleaseHandle(*(ATL.BstrHolder**)((nint)window + 856));
     }
 
     internal static unsafe void SelImgDevOnOK(CSelImgDevDlg* dialog) {

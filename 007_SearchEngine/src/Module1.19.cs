@@ -50,7 +50,7 @@ internal unsafe partial class Module1 {
         return index;
     }
     internal static unsafe int FindSelectionIndex(CSelection* selection, CBaseDo* pObj) {
-        return Find(*(int*)((nint)selection + 24 + 4), *(int*)((nint)selection + 24 + 8), (void*)pObj);
+        return Find(*(void***)((nint)selection + 24 + 4), *(int*)((nint)selection + 24 + 8), (void*)pObj);
     }
     internal static unsafe void ResetSelectionStart(CSelection* selection) {
         *(int*)((nint)selection + 24) = 0;
@@ -422,7 +422,7 @@ internal unsafe partial class Module1 {
     /// count.
     /// </summary>
     internal static unsafe void RemoveSpreadLayer(CSpread* spread, CLayer* pLayer) {
-        RemoveSpreadLayerAt(spread, Find(*(int*)((nint)spread + 16 + 4), *(int*)((nint)spread + 16 + 8), (void*)pLayer));
+        RemoveSpreadLayerAt(spread, Find(*(void***)((nint)spread + 16 + 4), *(int*)((nint)spread + 16 + 8), (void*)pLayer));
     }
     internal static unsafe ushort GetSpreadDisplayRotation(CSpread* spread) {
         return *(ushort*)((nint)spread + 52);
@@ -654,7 +654,7 @@ internal unsafe partial class Module1 {
             hasLayout = 1;
         }
         System.Diagnostics.Debug.Assert(hasLayout != 0);
-        SetGcHandleTarget((GcHandleRef*)((nint)stockInfo + 148), layout);
+        GcHandleRefAssign((GcHandleRef*)((nint)stockInfo + 148), layout);
     }
     internal static unsafe CRuntimeClass* GetPropertyPageRuntimeClass2() {
         return GetBasePropertyPageRuntimeClass();

@@ -184,7 +184,7 @@ internal partial class Module1
 
 	internal static unsafe int ContainsCombineObject(CCombineDo* a, CBaseDo* pObj)
 	{
-		return Find(*(int*)((nint)a + 4 + 4), *(int*)((nint)a + 4 + 8), (void*)pObj);
+		return Find(*(void***)((nint)a + 4 + 4), *(int*)((nint)a + 4 + 8), (void*)pObj);
 	}
 
 	internal static unsafe void RemoveAllCombineObjects(CCombineDo* a)
@@ -310,7 +310,7 @@ internal partial class Module1
 
 	internal static unsafe int ContainsCurveObject(CCurveTextDo* a, CBaseDo* pObj)
 	{
-		return Find(*(int*)((nint)a + 4 + 4), *(int*)((nint)a + 4 + 8), (void*)pObj);
+		return Find(*(void***)((nint)a + 4 + 4), *(int*)((nint)a + 4 + 8), (void*)pObj);
 	}
 
 	/// <summary>

@@ -37,7 +37,7 @@ internal partial class Module1
             if (handle != 0)
             {
                 EnterCriticalSection(handle);
-                SetProgressRange(*(int*)((int)special + 0x28), *(int*)(a_plus_0x3c));
+                SetProgressRange((CAnalyzeFileProgressDlg*)*(int*)((int)special + 0x28), *(int*)(a_plus_0x3c));
                 LeaveCriticalSection(*(int*)((int)special + 0x30));
             }
         }
@@ -55,7 +55,7 @@ internal partial class Module1
             {
                 EnterCriticalSection(handle);
             }
-            CloseProgressWindow(*(int*)((int)special + 0x28));
+            CloseProgressWindow((CAnalyzeFileProgressDlg*)*(int*)((int)special + 0x28));
             handle = (uint)*(int*)((int)special + 0x30);
             if (handle != 0)
             {
@@ -1211,7 +1211,7 @@ internal partial class Module1
             return bRetVal;
         }
         AfxGetModuleState();
-        *(int*)pCursor = LoadCursorW(AfxFindResourceHandle(14233, 12), 14233);
+        *(int*)pCursor = (int)LoadCursorW(AfxFindResourceHandle(14233, 12), 14233);
         bRetVal = 1;
         return bRetVal;
     }
@@ -1424,17 +1424,17 @@ internal partial class Module1
         {
             case 4:
                 AfxGetModuleState();
-                *(int*)pCursor = LoadCursorW(AfxFindResourceHandle(14230, 12), 14230);
+                *(int*)pCursor = (int)LoadCursorW(AfxFindResourceHandle(14230, 12), 14230);
                 setResult = 1;
                 return setResult;
             case 12:
                 AfxGetModuleState();
-                *(int*)pCursor = LoadCursorW(AfxFindResourceHandle(14202, 12), 14202);
+                *(int*)pCursor = (int)LoadCursorW(AfxFindResourceHandle(14202, 12), 14202);
                 setResult = 1;
                 return setResult;
             case 13:
                 AfxGetModuleState();
-                *(int*)pCursor = LoadCursorW(AfxFindResourceHandle(14201, 12), 14201);
+                *(int*)pCursor = (int)LoadCursorW(AfxFindResourceHandle(14201, 12), 14201);
                 setResult = 1;
                 return setResult;
             default:

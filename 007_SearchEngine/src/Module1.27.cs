@@ -271,7 +271,7 @@ internal partial class Module1 {
             case 0:
             case 5:
                 AfxGetModuleState();
-                *(int*)pCursor = LoadCursorW(AfxFindResourceHandle(14202, 12), 14202);
+                *(int*)pCursor = (int)LoadCursorW(AfxFindResourceHandle(14202, 12), 14202);
                 return 1;
             default:
                 return ahiy((CBaseMt*)tool, pCursor);
@@ -309,7 +309,7 @@ internal partial class Module1 {
         if ((uint)(*(int*)((nint)tool + 4) - 1) <= 1)
         {
             AfxGetModuleState();
-            *(int*)pCursor = LoadCursorW(AfxFindResourceHandle(14232, 12), 14232);
+            *(int*)pCursor = (int)LoadCursorW(AfxFindResourceHandle(14232, 12), 14232);
             return 1;
         }
         return ahiy((CBaseMt*)tool, pCursor);
@@ -355,7 +355,7 @@ internal partial class Module1 {
         if ((uint)(*(int*)((nint)tool + 4) - 1) <= 1)
         {
             AfxGetModuleState();
-            *(int*)pCursor = LoadCursorW(AfxFindResourceHandle(14240, 12), 14240);
+            *(int*)pCursor = (int)LoadCursorW(AfxFindResourceHandle(14240, 12), 14240);
             return 1;
         }
         return ahiy((CBaseMt*)tool, pCursor);
@@ -1043,7 +1043,7 @@ internal partial class Module1 {
             AfxGetModuleState();
             ushort resourceId;
             resourceId = (ushort)(cursorId);
-            *(int*)pCursor = LoadCursorW(AfxFindResourceHandle(resourceId, 12), resourceId);
+            *(int*)pCursor = (int)LoadCursorW(AfxFindResourceHandle(resourceId, 12), resourceId);
             return 1;
         }
         return ahiy((CBaseMt*)tool, pCursor);

@@ -594,7 +594,7 @@ internal partial class Module1
 
     internal unsafe static HICON__* GetUserExpIcon(CUserExpDlg* self)
     {
-        return *(int*)((nint)self + 148);
+        return *(HICON__**)((nint)self + 148);
     }
 
     internal unsafe static void RegisterModuleCleanup()

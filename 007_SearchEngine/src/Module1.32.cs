@@ -130,7 +130,7 @@ internal unsafe partial class Module1 {
 		global::HWND__* hwnd = *(global::HWND__**) ((nint) a + 32);
 		int* hover = (int*) ((nint) a + 172);
 		int* previousHover = (int*) ((nint) a + 176);
-		if (global::Module1.MouseSensitiveButtonHitTest(a, ((global::tagPOINT) (point)))) {
+		if (global::Module1.MouseSensitiveButtonHitTest(a, *(global::tagPOINT*)(&point))) {
 			*previousHover = *hover;
 			*hover = 1;
 		}
@@ -157,7 +157,7 @@ internal unsafe partial class Module1 {
 	internal static void MouseSensitiveButtonOnLButtonDown(global::CTPMouseSensitiveButton* a, uint nFlags, global::CPoint point) {
 		global::Module1.WndDefault(((global::CWnd*) (a)));
 		global::HWND__* hwnd = *(global::HWND__**) ((nint) a + 32);
-		int pressed = global::Module1.MouseSensitiveButtonHitTest(a, ((global::tagPOINT) (point))) ? 1 : 0;
+		int pressed = global::Module1.MouseSensitiveButtonHitTest(a, *(global::tagPOINT*)(&point)) ? 1 : 0;
 		*(int*) ((nint) a + 160) = pressed;
 		if (pressed != 0) {
 			*(int*) ((nint) a + 176) = *(int*) ((nint) a + 172);

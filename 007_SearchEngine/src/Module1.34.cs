@@ -522,7 +522,7 @@ partial class Module1
 			bits = ptr2 + 4;
 		else
 			bits = 0;
-		CopyBits(bits, xDst, yDst, width, height, mask, xSrc, ySrc);
+		CopyBits((TagBitmapBits*)bits, xDst, yDst, width, height, (TagBitmapBits*)mask, xSrc, ySrc);
 	}
 
 

@@ -4,20 +4,15 @@ using System.Runtime.InteropServices;
 using System.Security;
 
 internal partial class Module1 {
-    [DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void @delete(void* ptr);
 
     [DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* memmove(void* dest, void* src, uint count);
 
-    [DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void OrphanAll(std._Container_base0* container);
+    internal static unsafe void OrphanAll(std._Container_base0* container) { }
 
     /// <summary>
     /// Maps two points from the 0..1000 scale back into r, where x = left + (right-left)*v/1000 and

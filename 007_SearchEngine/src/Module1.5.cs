@@ -355,7 +355,7 @@ internal partial class Module1
         if (*(int*)a != 0)
         {
             amfs((_Container_base0*)a);
-            delete(*(int*)a);
+            delete((void*)*(int*)a);
         }
 
         *(int*)a = 0;
@@ -365,7 +365,7 @@ internal partial class Module1
 
     internal static unsafe void NativeBufferFree(NativeBuffer* a)
     {
-        delete(*(int*)a);
+        delete((void*)*(int*)a);
     }
 
     internal static unsafe void NativeVectorDestroy(NativeVector* a)
@@ -373,7 +373,7 @@ internal partial class Module1
         if (*(int*)a != 0)
         {
             amfs((_Container_base0*)a);
-            delete(*(int*)a);
+            delete((void*)*(int*)a);
         }
 
         *(int*)a = 0;

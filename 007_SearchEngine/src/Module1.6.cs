@@ -426,7 +426,7 @@ internal partial class Module1
         {
             TextureCategoryInfo* result;
             if (0L != (long) (result = (TextureCategoryInfo*) SendMessageW((HWND__*) *(int*) ((long) a + 1724L), 336U, (uint) index2, 0)) &&
-                0 == CompareStrings(sAEXPath, GetStringPointer((AtlStringView*) ((long) result + 4L))))
+                0 == CompareStrings(sAEXPath, GetStringPointer((ATL.mt*) ((long) result + 4L))))
             {
                 index = index2;
                 break;
@@ -864,7 +864,7 @@ internal partial class Module1
 
     internal static unsafe void ClearAndReset(CustomClrList* a)
     {
-        RemoveEntries(a, 0, *(int*) ((long) a + 8L));
+        RemoveEntries((EntryArray*)a, 0, *(int*) ((long) a + 8L));
     }
 
     internal static unsafe void SerializeStorage(CustomClrList* a, CArchive* ar)

@@ -14,7 +14,7 @@ internal partial class Module1
             for (c = 0; c < layouts.Length; c++)
                 layoutList.Add(layouts[c]);
         }
-        if ((category.Categories != null) && (category.Categories.Length > 1))
+        if ((category.Categories != null) && (category.Categories.Length > 0))
         {
             var d = category.Categories;
             int b;
@@ -555,7 +555,7 @@ internal partial class Module1
         if (*(int*)a != 0)
         {
             amfs((std._Container_base0*)a);
-            delete(*(int*)a);
+            delete((void*)*(int*)a);
         }
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
@@ -592,7 +592,7 @@ internal partial class Module1
                 else
                 {
                     if (0 != first)
-                        delete(first);
+                        delete((void*)first);
                     {
                         var newCount = (uint)((*(int*)((nint)_Right + 4) - *(int*)_Right) >> 3);
                         if (vtu(a, newCount))
@@ -609,7 +609,7 @@ internal partial class Module1
         if (*(int*)a != 0)
         {
             amfs((std._Container_base0*)a);
-            delete(*(int*)a);
+            delete((void*)*(int*)a);
         }
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
@@ -805,7 +805,7 @@ internal partial class Module1
         if (*(int*)a != 0)
         {
             amfs((std._Container_base0*)a);
-            delete(*(int*)a);
+            delete((void*)*(int*)a);
         }
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;

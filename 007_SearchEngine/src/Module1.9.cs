@@ -19,7 +19,7 @@ partial class Module1
     }
     internal unsafe static int FindLayerIndex(CSpread* spread, CLayer* pLayer)
     {
-        return Module1.Find(*(int*)((IntPtr)spread + 16 + 4), *(int*)((IntPtr)spread + 16 + 8), (void*)pLayer);
+        return Module1.Find(*(void***)((IntPtr)spread + 16 + 4), *(int*)((IntPtr)spread + 16 + 8), (void*)pLayer);
     }
     internal unsafe static char* GetSummaryText(CSummaryInfo* info)
     {
@@ -38,7 +38,7 @@ partial class Module1
     }
     internal unsafe static void LoadCalroriaLayout(CCalroriaLayout* layout, Telranix.CalroriaLayoutXml.CalroriaLayout calroriaLayout)
     {
-        Module1.SetGcHandleTarget((GcHandleRef*)layout, calroriaLayout);
+        Module1.GcHandleRefAssign((GcHandleRef*)layout, calroriaLayout);
     }
     internal unsafe static CObject* CreateDrawPlusDocument()
     {
@@ -79,7 +79,7 @@ partial class Module1
     }
     internal unsafe static void ResetCalroriaLayout(CCalroriaLayout* layout)
     {
-        Module1.FreeGcHandleTarget((GcHandleRef*)layout);
+        Module1.GcHandleRefFree((GcHandleRef*)layout);
     }
     internal unsafe static int InitNewDocument(CDrawPlusDoc* doc)
     {
@@ -136,7 +136,7 @@ partial class Module1
     }
     internal unsafe static int FindSpreadIndex(CDrawPlusDoc* doc, CSpread* pSpread)
     {
-        return Module1.Find(*(int*)((IntPtr)doc + 416 + 4), *(int*)((IntPtr)doc + 416 + 8), (void*)pSpread);
+        return Module1.Find(*(void***)((IntPtr)doc + 416 + 4), *(int*)((IntPtr)doc + 416 + 8), (void*)pSpread);
     }
     internal unsafe static int FindNamedItem(CDrawPlusDoc* doc, AtlNativeValue* name)
     {
@@ -485,7 +485,8 @@ partial class Module1
         char* lpszTemplateName = (char*)(*(int*)((IntPtr)moduleState + 16));
         Module1.ApplyTemplateName((CWnd*)dialog, lpszTemplateName);
         Module1.CenterWindow((CWnd*)dialog, 0);
-        return Module1.OnInitDialogBase((CDialog*)dialog);
+        Module1.OnInitDialogBase((CInsertGraphicDlg*)dialog);
+        return 1;
     }
     internal unsafe static CObject* CreateDrawPlusView()
     {

@@ -871,11 +871,6 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void DeleteOnUnwind(void* p, void* pPlace)
-	{
-		delete(p);
-	}
-
 	internal static unsafe CRect* GetCropPreviewRect(CCropPreviewPane* pThis)
 	{
 		return (CRect*)((byte*)pThis + 436);
