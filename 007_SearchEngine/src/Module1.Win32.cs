@@ -51,6 +51,7 @@ internal static unsafe partial class Module1
     [DllImport("gdi32.dll")] internal static extern int ExtTextOutW(HDC__* a0, int a1, int a2, uint a3, tagRECT* a4, char* a5, uint a6, int* a7);
     [DllImport("user32.dll")] internal static extern void FillRect(int a0, tagRECT* a1, HBRUSH__* a2);
     [DllImport("user32.dll")] internal static extern void FrameRect(int a0, tagRECT* a1, HBRUSH__* a2);
+    [DllImport("msvcrt.dll", EntryPoint = "malloc", CallingConvention = CallingConvention.Cdecl)] internal static extern void* @new(uint a0);
     [DllImport("gdiplus.dll")] internal static extern void* GdipAlloc(uint a0);
     [DllImport("gdiplus.dll")] internal static extern Gdiplus.Status GdipBitmapLockBits(int a0, Gdiplus.Rect* a1, uint a2, int a3, Gdiplus.BitmapData* a4);
     [DllImport("gdiplus.dll")] internal static extern Gdiplus.Status GdipBitmapSetResolution(Gdiplus.GpBitmap* a0, float a1, float a2);

@@ -49,5 +49,6 @@ internal static unsafe partial class Module1
     internal static void _set_invalid_parameter_handler(int a0) { }
     internal static long _time64(void* a0) => default;
     internal static int _wcsicmp(char* a0, char* a1) => default;
+    internal static int CreateDialogById(CDialog* a0, ushort a1, CWnd* a2) => default;
     internal static void delete(void* a0, void* a1) { }
 }

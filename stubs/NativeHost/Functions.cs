@@ -90,7 +90,6 @@ internal static unsafe partial class Module1
     internal static CStatusTabWnd* statusTabWnd;
     internal static HWND__* taskDialogHandle;
     internal static CTextTabWnd* textTabWnd;
-    internal static WinDETransEllipse* @new(uint a0) => default;
     internal static void ActivateView(CDrawPlusView* a0) { }
     internal static void AddContextMenuCommand(CContextMenu* a0, int a1, int a2, int a3) { }
     internal static void AddRibbonElementToList(RibbonElementList* a0, CMFCRibbonBaseElement* a1) { }
