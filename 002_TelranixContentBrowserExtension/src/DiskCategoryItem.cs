@@ -21,6 +21,7 @@ namespace Telranix.ContentBrowser.Extension
 
         // Search engine binary index cache
         private static Dictionary<string, byte[]> searchIndexDict = new Dictionary<string, byte[]>();
+        private static readonly object searchIndexLock = new object();
 
         /// <summary>
         /// Reads records laid out as [int totalLength][int nameLength][name bytes][data bytes],
@@ -85,6 +86,7 @@ namespace Telranix.ContentBrowser.Extension
                     if (Path.ToLower() == basepath.ToLower())
                     {
                         string indexpath = Path.ToLower() + @"\ContentTree_index.dat";
+                        lock (searchIndexLock)
                         if (File.Exists(indexpath))
                         {
 
@@ -100,6 +102,7 @@ namespace Telranix.ContentBrowser.Extension
                         string extension = System.IO.Path.GetExtension(indexString);
                         if (string.IsNullOrEmpty(extension))
                             indexString += Path.ToLower().Contains("graphic") ? ".aex" : ".lax";
+                        lock (searchIndexLock)
                         if (searchIndexDict.Count > 0 && searchIndexDict.ContainsKey(indexString))
                         {
                             SearchIndex<SearchItemIntId> searchIndex = new SearchIndex<SearchItemIntId>();
@@ -188,6 +191,7 @@ namespace Telranix.ContentBrowser.Extension
                             {
                                 // The dictionary is static and shared by every node, so only the
                                 // first search reads the file.
+                                lock (searchIndexLock)
                                 if (searchIndexDict.Count == 0) // load the search index only once
                                 {
                                     LoadIndexFileToMemory(searchIndexDict, indexpath);
@@ -196,6 +200,7 @@ namespace Telranix.ContentBrowser.Extension
                                 string extension = System.IO.Path.GetExtension(indexString);
                                 if (string.IsNullOrEmpty(extension))
                                     indexString += Path.ToLower().Contains("graphic") ? ".aex" : ".lax";
+                                lock (searchIndexLock)
                                 if (searchIndexDict.Count > 0 && searchIndexDict.ContainsKey(indexString))
                                 {
                                     SearchIndex<SearchItemIntId> searchIndex = new SearchIndex<SearchItemIntId>();
@@ -212,14 +217,15 @@ namespace Telranix.ContentBrowser.Extension
                                 _searchIndex.Load(indexFile);
                             }
                         }
-                        // If the ESD lookup found no key, _searchIndex is still null here and this
-                        // call throws.
-                        SearchResult<SearchItemIntId> sr = _searchIndex.QueryItemsBySearchExpression(keyword);
+                        // If the ESD lookup found no key, _searchIndex is still null here and the
+                        // index query is skipped.
+                        SearchResult<SearchItemIntId> sr = _searchIndex != null ? _searchIndex.QueryItemsBySearchExpression(keyword) : null;
 
                         // Index ids are offset by GetSearchIndexBase so they map onto
                         // ContentChildren positions; e.g. id 7 with base 0 selects the eighth
                         // child.
                         int idBase = GetSearchIndexBase();
+                        if (sr != null)
                         foreach (SearchItemIntId id in sr)
                         {
                             try
@@ -327,7 +333,14 @@ namespace Telranix.ContentBrowser.Extension
             AsynLoadSearchIndexDelegate del = ar.AsyncDelegate as AsynLoadSearchIndexDelegate;
             // EndInvoke releases the async call and rethrows anything LoadSearchIndex threw on its
             // thread.
-            del.EndInvoke(iar);
+            try
+            {
+                del.EndInvoke(iar);
+            }
+            catch (Exception)
+            {
+                CSReportError.ReportError("Search index failed to load. Content path: " + Path);
+            }
         }
 
         /// <summary>
@@ -533,12 +546,12 @@ namespace Telranix.ContentBrowser.Extension
                         foreach (int index in contentIndexList)
                         {
                             // The stored index is 1-based, except in ESD layouts and wizardsus
-                            // folders, where it is used as is.
+                            // folders other than blanks, where it is used as is.
                             if (!IsESDVersion)
                                 (ContentChildren[index - 1] as DiskContentItem).IsFavorite = true;
                             else
                             {
-                                if (basepath.ToLower().Contains("layouts") || basepath.ToLower().Contains("wizardsus"))
+                                if (!basepath.ToLower().Contains("blanks") && (basepath.ToLower().Contains("layouts") || basepath.ToLower().Contains("wizardsus")))
                                     (ContentChildren[index] as DiskContentItem).IsFavorite = true;
                                 else
                                     (ContentChildren[index - 1] as DiskContentItem).IsFavorite = true;
