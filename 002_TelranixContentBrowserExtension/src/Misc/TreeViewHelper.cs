@@ -95,6 +95,13 @@ namespace Telranix.ContentBrowser.Extension.Misc
                 TreeViewItem tvi = (TreeViewItem)parent.ItemContainerGenerator.ContainerFromItem(target);
                 if (tvi != null)
                 {
+                    if (tvi.ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated)
+                    {
+                        tvi.IsExpanded = true;
+                        lastExpandedItem = tvi;
+                        DoNextLevel();
+                        return;
+                    }
                     // The children's containers do not exist until the expand produces them, so
                     // the next level waits on this event.
                     tvi.ItemContainerGenerator.StatusChanged += new System.EventHandler(OnGeneratorStatusChanged);
