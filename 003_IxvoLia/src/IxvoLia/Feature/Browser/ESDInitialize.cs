@@ -102,7 +102,14 @@ namespace IxvoLia.Feature.Browser
             AsyncResult ar = iar as AsyncResult;
             AsyncCheckESDContentDelegate del = ar.AsyncDelegate as AsyncCheckESDContentDelegate;
             // EndInvoke rethrows any exception thrown by the check on this callback thread.
-            del.EndInvoke(iar);
+            try
+            {
+                del.EndInvoke(iar);
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             if (contentUpdate && ShutdownAppFunction != null)
             {
