@@ -32,19 +32,19 @@ public class LimitListBoxSelection
             && !_suspendEvent
         )
         {
-            // Containers are collected first, because clearing IsSelected inside the loop would
+            // Items are collected first, because removing them inside the loop would
             // shrink SelectedItems while it is indexed.
-            List<ListBoxItem> lstNeedUnSelectItems = new List<ListBoxItem>();
+            List<object> lstNeedUnSelectItems = new List<object>();
 
             _suspendEvent = true;
             for( int i = _maxCount; i <= _list.SelectedItems.Count - 1; ++i )
             {
-                ListBoxItem lb = _list.ItemContainerGenerator.ContainerFromItem(_list.SelectedItems[i]) as ListBoxItem;
-                lstNeedUnSelectItems.Add(lb);
+                object item = _list.SelectedItems[i];
+                lstNeedUnSelectItems.Add(item);
             }
-            foreach (ListBoxItem lb in lstNeedUnSelectItems)
+            foreach (object item in lstNeedUnSelectItems)
             {
-                lb.IsSelected = false;
+                _list.SelectedItems.Remove(item);
             }
             _suspendEvent = false;
         }
