@@ -265,12 +265,12 @@ namespace Telranix.ChangeStock
 
         private void comboBox_PartNumber_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The combo box lists part numbers only, so this selects the first row in _stocks with
-            // that number. That row may be hidden by the size filter.
+            // The combo box lists part numbers only, so this selects the first row with that
+            // number among the rows currently shown in the list.
             string partNumber = (sender as ComboBox).SelectedItem as string;
             if( partNumber != null ) {
                 // listView_Stocks.SelectedItem‚ðŒŸõ‚·‚é
-                foreach( StockItem item in _stocks ) {
+                foreach( StockItem item in CollectionViewSource.GetDefaultView(listView_Stocks.ItemsSource) ) {
                     if( item.PartNumber == partNumber ) {
                         listView_Stocks.SelectedItem = item;
                         break;
