@@ -147,6 +147,10 @@ namespace Tests
             Assert.Equal("birthday-image", File.ReadAllText(dest));
             Assert.True(_esd.ExtractImageFromLax(Cards(), 2, dest));
             Assert.Equal("thanks thanks thanks", File.ReadAllText(dest));
+            // An index past the archive's entries falls back to the user folder copy.
+            Put(_f.User + "/Layouts/Cards", Encoding.ASCII.GetBytes("third"));
+            Assert.True(_esd.ExtractImageFromLax(Cards(), 3, dest));
+            Assert.Equal("third", File.ReadAllText(dest));
 
             Put(_f.User + "/Extras/dog.png.zip", AexFile.Zlib(Encoding.ASCII.GetBytes("dog dog dog")));
             Put(_f.User + "/Extras/cat.png", Encoding.ASCII.GetBytes("cat"));
