@@ -14,12 +14,14 @@ internal partial class Module1
     private const uint UserMessage = 1024u;
     private const uint TrackBarSetTicFrequency = 1044u;
     private const uint TabDeleteAllItems = 4873u;
+    private const uint TabGetItemCount = 4868u;
     private const uint TabGetCurSel = 4875u;
     private const uint TabSetCurSel = 4876u;
     private const uint TabSetPadding = 4907u;
     private const uint TabSetCurFocus = 4912u;
     private const int TabPadding = 131074;
     private const uint ComboDeleteString = 324u;
+    private const uint ComboGetTextLength = 329u;
     private const uint ComboGetCurSel = 327u;
 
     private const int DcHandleOffset = 4;
@@ -377,8 +379,8 @@ internal partial class Module1
 
     internal static unsafe bool AreIteratorsEqual(std.VectorIterator* iterator, std.VectorIterator* _Right)
     {
-        // This returns true when the two iterators hold different positions.
-        return *(void**)iterator != *(void**)_Right;
+        // This returns true when the two iterators hold the same position.
+        return *(void**)iterator == *(void**)_Right;
     }
 
     internal static unsafe void FreePaneBuffer(std.PaneAllocator* allocator, CArtDOPane** _Ptr, uint count)
@@ -987,7 +989,7 @@ internal partial class Module1
 
     internal static unsafe int GetTabItemCount(CTabCtrl* tab)
     {
-        return SendMessageW(*(HWND__**)((byte*)tab + WindowHandleOffset), TabDeleteAllItems, 0u, 0);
+        return SendMessageW(*(HWND__**)((byte*)tab + WindowHandleOffset), TabGetItemCount, 0u, 0);
     }
 
     internal static unsafe HWND__* GetWindowHandle(CWnd* window)
@@ -1105,7 +1107,7 @@ internal partial class Module1
 
     internal static unsafe int GetComboItemTextLength(CComboBox* combo, uint nIndex)
     {
-        return SendMessageW(*(HWND__**)((byte*)combo + WindowHandleOffset), ComboDeleteString, nIndex, 0);
+        return SendMessageW(*(HWND__**)((byte*)combo + WindowHandleOffset), ComboGetTextLength, nIndex, 0);
     }
 
     internal static unsafe void ResetPathSegmentBuffer(ras_PathSelectionSegment* segment)
