@@ -477,7 +477,6 @@ internal partial class Module1
             if (indices != 0)
             {
                 a->_Indices = indices - Count;
-                a->_Alloc -= Count;
             }
         }
     }
