@@ -286,7 +286,7 @@ internal unsafe partial class Module1
 
     internal static unsafe int SetSliderThumbLength(CSliderCtrl* slider, int nSize)
     {
-        return SendMessageW(*(int*)((nint)slider + 32), 1047u, 0u, nSize);
+        return SendMessageW(*(int*)((nint)slider + 32), 1051u, (uint)nSize, 0);
     }
 
     internal static unsafe int SetSliderPageSize(CSliderCtrl* slider, int nSize)
@@ -894,7 +894,7 @@ internal unsafe partial class Module1
 
     internal static unsafe int SetListCtrlColumn(CListCtrl* list, int nCol, tagLVCOLUMNW* pColumn)
     {
-        return SendMessageW(*(int*)((nint)list + 32), 4193u, (uint)nCol, pColumn);
+        return SendMessageW(*(int*)((nint)list + 32), 4192u, (uint)nCol, pColumn);
     }
 
     internal static unsafe int QueryMainFrameStatus(CMainFrame* frame)
