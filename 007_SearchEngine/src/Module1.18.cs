@@ -32,7 +32,7 @@ internal partial class Module1 {
     internal static unsafe int GetQsNodeCursor(QsNodeBase* node, HICON__** pCursor) {
         // States 6 and 12 are the handle-drag states set by BeginQsNodeDrag and OnQsNodeMouseDown.
         // They show the system cursor 32515 instead of the node cursor.
-        int state = *(int*)((nint)node + 4);
+        int state = *(int*)((nint)node + 44);
         switch (state) {
             case 6:
             case 12:
