@@ -1137,6 +1137,10 @@ internal partial class Module1
 	{
 		CSelection* selection = *(CSelection**)((IntPtr)Module1.wkv() + 464);
 		CCurveSs* curve = (CCurveSs*)Module1.ankj(Module1.wac(), (CObject*)Module1.ackx(selection));
+		if (curve == null)
+		{
+			return;
+		}
 		// A point index of 0 or more means a point is selected. It is cleared by reselecting with
 		// -1 as the last argument, then the curve is refreshed.
 		int selectedPoint = *(int*)((IntPtr)curve + 20);
