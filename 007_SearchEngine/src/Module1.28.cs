@@ -1022,7 +1022,7 @@ internal partial class Module1
             }
 
             var ch = *(ushort*)arg;
-            if (ch != 0)
+            if (ch != 0 && arglen > 0)
             {
                 // The distance between the source and destination pointers stays fixed, so
                 // advancing dp alone also walks the source.
@@ -1034,13 +1034,13 @@ internal partial class Module1
                     dp = (char*)((nint)dp + 2);
                     next = *(ushort*)(offset + (nint)dp);
                     ch = next;
-                } while (next != 0);
+                } while (next != 0 && --arglen > 0);
             }
         }
         else
         {
             var ch = *(ushort*)arg;
-            if (ch != 0)
+            if (ch != 0 && arglen > 0)
             {
                 do
                 {
@@ -1048,7 +1048,7 @@ internal partial class Module1
                     dp = (char*)((nint)dp + 2);
                     arg = (char*)((nint)arg + 2);
                     ch = *(ushort*)arg;
-                } while (ch != 0);
+                } while (ch != 0 && --arglen > 0);
             }
 
             for (padCount--; padCount >= 0; padCount--)
