@@ -631,8 +631,9 @@ internal partial class Module1
             case 65:
             case 70:
             case 75:
-                // In these cases the length is read but the pointer is not moved past it.
+                // In these cases the length is read and the pointer is moved past it.
                 b = (uint)(*(int*)c);
+                c += 4;
                 break;
         }
 
