@@ -743,7 +743,7 @@ partial class Module1
 
     internal unsafe static int GetComboCount(CComboBox* a)
     {
-        return SendMessageW((a->field_20), 0x147, 0, 0);
+        return SendMessageW((a->field_20), 0x146, 0, 0);
     }
 
     internal unsafe static CStatusInfo* ResetStatusInfo(CStatusInfo* a)
