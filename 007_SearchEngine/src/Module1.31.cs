@@ -713,7 +713,7 @@ internal partial class Module1
                 int lastTopRow = *(int*)((byte*)a + 288) - *(int*)((byte*)a + 232);
                 // Near the end of the list the top row is clamped so the view does not scroll past
                 // the last full page of rows.
-                if (row >= lastTopRow)
+                if (row > lastTopRow + 1)
                 {
                     row = lastTopRow + 1;
                 }
