@@ -110,6 +110,13 @@ namespace Tests
             int* point = stackalloc int[] { 1, -1 };
             global::Module1.ApplyXFormP((TagLXForm*)both, (TagPoint*)point);
             Assert.Equal(new[] { 3, -3 }, new[] { point[0], point[1] });
+
+            // A quarter turn with scale 2 after the shift: (1.25, -1.25) goes to (2.5, 2.5).
+            float* turn = stackalloc float[] { 0, 2, -2, 0, 0, 0 };
+            global::Module1.LXFormMul((TagLXForm*)both, (TagLXForm*)shift, (TagLXForm*)turn);
+            point[0] = 1; point[1] = -1;
+            global::Module1.ApplyXFormP((TagLXForm*)both, (TagPoint*)point);
+            Assert.Equal(new[] { 3, 3 }, new[] { point[0], point[1] });
         }
 
         [Fact]

@@ -527,12 +527,12 @@ internal unsafe partial class Module1 {
 		float* r = (float*) pRes;
 		float* m1 = (float*) pX1;
 		float* m2 = (float*) pX2;
-		r[0] = (float) ((double) m1[0] * m2[0] + (double) m1[2] * m2[1]);
-		r[2] = (float) ((double) m2[3] * m1[2] + (double) m1[0] * m2[2]);
-		r[1] = (float) ((double) m1[3] * m2[1] + (double) m1[1] * m2[0]);
-		r[3] = (float) ((double) m1[3] * m2[3] + (double) m1[1] * m2[2]);
-		r[4] = (float) ((double) m1[5] * m2[1] + (double) m1[4] * m2[0] + m2[4]);
-		r[5] = (float) ((double) m1[4] * m2[2] + (double) m2[3] * m1[5] + m2[5]);
+		r[0] = (float) ((double) m1[0] * m2[0] + (double) m1[1] * m2[2]);
+		r[2] = (float) ((double) m2[2] * m1[3] + (double) m1[2] * m2[0]);
+		r[1] = (float) ((double) m1[1] * m2[3] + (double) m1[0] * m2[1]);
+		r[3] = (float) ((double) m1[3] * m2[3] + (double) m1[2] * m2[1]);
+		r[4] = (float) ((double) m1[5] * m2[2] + (double) m1[4] * m2[0] + m2[4]);
+		r[5] = (float) ((double) m1[4] * m2[1] + (double) m2[3] * m1[5] + m2[5]);
 	}
 	internal static void LXFormInv(global::TagLXForm* pInv, global::TagLXForm* pXForm) {
 		float* inv = (float*) pInv;
