@@ -198,8 +198,8 @@ internal partial class Module1
 
         // Pixels are copied as 4 bytes each.
         int rowBytes = width << 2;
-        byte* destination = *(byte**)pDst + (dstStride + dstPadding) * dstY + dstX * 4;
-        byte* source = *(byte**)pSrc + (srcStride + srcPadding) * srcY + srcX * 4;
+        byte* destination = *(byte**)pDst + dstStride * dstY + dstX * 4;
+        byte* source = *(byte**)pSrc + srcStride * srcY + srcX * 4;
         for (int row = 0; row < height; row++)
         {
             // memmove allows source and destination to overlap, for example when both are the same
