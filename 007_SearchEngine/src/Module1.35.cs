@@ -459,7 +459,7 @@ internal partial class Module1 {
 
     internal static unsafe std.qt* CopyByteRange(std.qt* _First, std.qt* _Last, std.qt* _Dest) {
         std._Nonscalar_ptr_iterator_tag tag = default;
-        return CopyByteRangeBackward(_First, _Last, _Dest, tag);
+        return CopyBytesForward(_First, _Last, _Dest, tag);
     }
 
     internal static unsafe ras_PathSelectionSegment* CopyPathSegmentRange(std.qw* a, ras_PathSelectionSegment* _First, ras_PathSelectionSegment* _Last, ras_PathSelectionSegment* _Ptr) {
