@@ -143,7 +143,7 @@ internal partial class Module1
     }
     internal static unsafe int GetTextLimit(CRichEditCtrl* a)
     {
-        return SendMessageW((HWND__*) *(int*)((long) a + 32L), 1083U, 0U, 0);
+        return SendMessageW((HWND__*) *(int*)((long) a + 32L), 1061U, 0U, 0);
     }
 
     internal static unsafe void MoveWindowToRect(CWnd* a, tagRECT* lpRect, int bRepaint)
