@@ -843,7 +843,7 @@ partial class Module1
         Module1.SetRulerUnit((CRuler*)(*(int*)((IntPtr)view + 520) + 376), unitY);
         Module1.ApplyStatusTabUnits(unitX, unitY);
         Module1.SetMeasureUnitH(unitX);
-        Module1.SetMeasureUnitV(unitX);
+        Module1.SetMeasureUnitV(unitY);
     }
     internal unsafe static void OnViewResetLayout(CDrawPlusView* view)
     {
