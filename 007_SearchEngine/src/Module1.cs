@@ -7,7 +7,7 @@ internal static unsafe partial class Module1
     {
         internal const uint WM_SETICON = 128u;
         internal const uint LB_ADDSTRING = 384u;
-        internal const uint LB_GETTEXTLEN = 386u;
+        internal const uint LB_GETTEXTLEN = 394u;
         internal const uint LB_SETCURSEL = 390u;
         internal const uint LB_GETCURSEL = 392u;
         internal const uint LB_GETCOUNT = 395u;
