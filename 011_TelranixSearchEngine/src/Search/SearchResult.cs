@@ -128,7 +128,7 @@ namespace Telranix.SearchEngine.Search
         {
             var resultSet = new SearchResult<T_ID>();
             // Only the outer dictionary is copied, so inner dictionaries are shared with setA and
-            // setB, and merging setB keywords below writes into setA's inner dictionaries.
+            // setB; an inner dictionary is copied before setB keywords are merged into it below.
             resultSet.m_Items = new Dictionary<T_ID, Dictionary<SearchKeywordEntry<T_ID>, SearchItemEntry<T_ID>>>(setA.m_Items);
             foreach(var item in setB.m_Items)
             {
@@ -140,6 +140,7 @@ namespace Telranix.SearchEngine.Search
                     }
                     else
                     {
+                        resultSet.m_Items[item.Key] = new Dictionary<SearchKeywordEntry<T_ID>, SearchItemEntry<T_ID>>(resultSet.m_Items[item.Key]);
                         foreach(var itemValue in item.Value)
                         {
                             // On a shared keyword the entry from setB replaces the one from setA.
