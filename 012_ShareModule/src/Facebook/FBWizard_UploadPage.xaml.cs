@@ -230,6 +230,9 @@ namespace ShareModule.Facebook
 			// Any items queued by an earlier activation are discarded before StartUpload refills
 			// the queue.
 			m_uploadQueue = new Queue<UploadInfo>();
+			m_bIsError = false;
+			m_strError.Clear();
+			m_strUploadLink.Clear();
 
 			SetAccessToken(m_uploadData.FBAccessToken);
 			StartUpload();
