@@ -307,7 +307,7 @@ internal unsafe partial class Module1
         }
         // 327 is CB_GETCURSEL. A negative result (CB_ERR) means nothing is selected, and an
         // invalid window also yields null.
-        int selection = SendMessageW(*(int*)((nint)combo + 32), 327u, 0u, 0);
+        int selection = SendMessageW(*(int*)((nint)combo + 32), ComboGetCurSel, 0u, 0);
         if (selection < 0)
         {
             return null;

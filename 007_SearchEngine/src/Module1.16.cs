@@ -1482,7 +1482,7 @@ internal unsafe partial class Module1
     {
         // 409 is LB_GETITEMDATA. On a bad index the list box returns LB_ERR (-1), which arrives
         // here as a non-null pointer, so callers must compare against -1, not null.
-        return (void*)(SendMessageW(((HWND__*)(*(uint*)((byte*)listBox + 32u))), 409u, ((uint)nIndex), 0));
+        return (void*)(SendMessageW(((HWND__*)(*(uint*)((byte*)listBox + 32u))), NativeCodes.LB_GETITEMDATA, ((uint)nIndex), 0));
     }
 
 
@@ -1491,7 +1491,7 @@ internal unsafe partial class Module1
     {
         // 410 is LB_SETITEMDATA, which returns LB_ERR (-1) on failure; the pointer travels as a
         // 32-bit int.
-        return ((int)SendMessageW(((HWND__*)(*(uint*)((byte*)listBox + 32u))), 410u, ((uint)nIndex), (int)pData));
+        return SendMessageW(((HWND__*)(*(uint*)((byte*)listBox + 32u))), NativeCodes.LB_SETITEMDATA, ((uint)nIndex), (int)pData);
     }
 
 

@@ -1155,7 +1155,7 @@ internal partial class Module1 {
         CListBox* listBox = (CListBox*)GetDialogItem((CWnd*)dialog, 14719);
         if (listBox != null) {
             HWND__* listWindow = (HWND__*)*(int*)((nint)listBox + 32);
-            *(int*)((nint)dialog + 152) = SendMessageW(listWindow, 392u, 0u, 0);
+            *(int*)((nint)dialog + 152) = SendMessageW(listWindow, NativeCodes.LB_GETCURSEL, 0u, 0);
         }
         DialogOnOK((CDialog*)dialog);
     }

@@ -824,7 +824,7 @@ internal unsafe partial class Module1 {
     /// then selected.
     /// </summary>
     internal static unsafe void RefreshThumbnailSelection(CThumbnailDlg* dialog) {
-        CThumbnailOptions.THUMB_INDEX index = (CThumbnailOptions.THUMB_INDEX)SendMessageW(*(int*)((nint)dialog + 196), 327u, 0u, 0);
+        CThumbnailOptions.THUMB_INDEX index = (CThumbnailOptions.THUMB_INDEX)SendMessageW(*(int*)((nint)dialog + 196), ComboGetCurSel, 0u, 0);
         int thumbnailId = GetThumbnailId(CThumbnailOptions.THUMB_CLASS.THUMB_CLASS_CUSTOM, index);
         SelectThumbnail(dialog, thumbnailId);
     }

@@ -636,8 +636,8 @@ internal partial class Module1
         amfc((CDialog*)dialog);
         // WM_SETICON is sent twice with the same icon, once with wParam 1 for the big icon and
         // once with 0 for the small one.
-        SendMessageW(*(HWND__**)((byte*)dialog + 32), 0x80u, 1u, *(int*)((byte*)dialog + 148));
-        SendMessageW(*(HWND__**)((byte*)dialog + 32), 0x80u, 0u, *(int*)((byte*)dialog + 148));
+        SendMessageW(*(HWND__**)((byte*)dialog + 32), NativeCodes.WM_SETICON, 1u, *(int*)((byte*)dialog + 148));
+        SendMessageW(*(HWND__**)((byte*)dialog + 32), NativeCodes.WM_SETICON, 0u, *(int*)((byte*)dialog + 148));
         *(HBRUSH__**)((byte*)dialog + 156) = CreateSolidBrush(0xF2EAD4u);
         return 1;
     }

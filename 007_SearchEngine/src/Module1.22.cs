@@ -88,7 +88,7 @@ unsafe internal partial class Module1
     {
         amgf((CWnd*)page, 1);
         HWND__* handle = (HWND__*)*(int*)((nint)page+(nint)220);
-        *(int*)((nint)page+(nint)184) = SendMessageW(handle, 327U, 0, 0);
+        *(int*)((nint)page+(nint)184) = SendMessageW(handle, ComboGetCurSel, 0, 0);
     }
 
     internal static int QueryCalendarPageResult(cpw_SetCalendarDatePage* page) => amom((CPropertyPage*)page);
@@ -127,16 +127,16 @@ unsafe internal partial class Module1
             aeib(view, 0);
     }
 
-    internal static int GetCurrentPreviewIndex(cpw_TemplateSpreadViewPanel* view) => *(sbyte*)((nint)view+(nint)540) != 0 ? SendMessageW((HWND__*)*(int*)((nint)view+(nint)184), 327U, 0, 0) : *(int*)((nint)view+(nint)536);
+    internal static int GetCurrentPreviewIndex(cpw_TemplateSpreadViewPanel* view) => *(sbyte*)((nint)view+(nint)540) != 0 ? SendMessageW((HWND__*)*(int*)((nint)view+(nint)184), ComboGetCurSel, 0, 0) : *(int*)((nint)view+(nint)536);
     
     internal static void SelectPreviousPreviewItem(cpw_TemplateSpreadViewPanel* view)
     {
-        aeib(view, (*(byte*)((nint)view+(nint)540) == 0 ? *(int*)((nint)view+(nint)536) : SendMessageW((HWND__*)*(int*)((nint)view+(nint)184), 327U, 0, 0))-1);
+        aeib(view, (*(byte*)((nint)view+(nint)540) == 0 ? *(int*)((nint)view+(nint)536) : SendMessageW((HWND__*)*(int*)((nint)view+(nint)184), ComboGetCurSel, 0, 0))-1);
     }
     
     internal static void SelectNextPreviewItem(cpw_TemplateSpreadViewPanel* view)
     {
-        aeib(view, (*(byte*)((nint)view+(nint)540) == 0 ? *(int*)((nint)view+(nint)536) : SendMessageW((HWND__*)*(int*)((nint)view+(nint)184), 327U, 0, 0))+1);
+        aeib(view, (*(byte*)((nint)view+(nint)540) == 0 ? *(int*)((nint)view+(nint)536) : SendMessageW((HWND__*)*(int*)((nint)view+(nint)184), ComboGetCurSel, 0, 0))+1);
     }
     
     internal static void ClearPreviewSelection(cpw_TemplateSpreadViewPanel* view)
@@ -150,7 +150,7 @@ unsafe internal partial class Module1
     
     internal static void NotifySelectionChanged(cpw_TemplateSpreadViewPanel* view)
     {
-        if ((*(byte*)((nint)view+(nint)540) == 0 ? *(int*)((nint)view+(nint)536) : SendMessageW((HWND__*)*(int*)((nint)view+(nint)184), 327U, 0, 0)) != -1)
+        if ((*(byte*)((nint)view+(nint)540) == 0 ? *(int*)((nint)view+(nint)536) : SendMessageW((HWND__*)*(int*)((nint)view+(nint)184), ComboGetCurSel, 0, 0)) != -1)
             aeiu(view, cpw_TemplateSpreadViewPanel.COMMAND_NOTIFICATION.SELECTION_CHANGED);
     }
 

@@ -56,9 +56,9 @@ internal unsafe partial class Module1 {
 		if (global::Module1.IsWindow(hwnd) == 0) {
 			return null;
 		}
-		// Message 327 asks for the current selection; a negative result means nothing is selected,
+		// ComboGetCurSel asks for the current selection; a negative result means nothing is selected,
 		// which is returned as null.
-		int b = ((int) (global::Module1.SendMessageW(hwnd, 327U, 0U, 0)));
+		int b = global::Module1.SendMessageW(hwnd, ComboGetCurSel, 0U, 0);
 		if (b < 0) {
 			return null;
 		}
@@ -78,7 +78,7 @@ internal unsafe partial class Module1 {
 		return true;
 	}
 	internal static global::CLeBase* LineEndsComboGetSelected(global::CTPCbLineEnds* a) {
-		int b = ((int) (global::Module1.SendMessageW(*(global::HWND__**) ((nint) a + 32), 327U, 0U, 0)));
+		int b = global::Module1.SendMessageW(*(global::HWND__**) ((nint) a + 32), ComboGetCurSel, 0U, 0);
 		if (b < 0) {
 			return null;
 		}

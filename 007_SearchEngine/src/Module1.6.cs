@@ -270,7 +270,7 @@ internal partial class Module1
     {
         int num1 = 0;
         int num2;
-        if (-1 != (num2 = SendMessageW((HWND__*) *(int*) ((long) a + 1308L), 327U, 0U, 0)))
+        if (-1 != (num2 = SendMessageW((HWND__*) *(int*) ((long) a + 1308L), ComboGetCurSel, 0U, 0)))
         {
             num1 = SendMessageW((HWND__*) *(int*) ((long) a + 1308L), 336U, (uint) num2, 0);
         }
@@ -317,7 +317,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void UpdateFillTypeState(CColorTabWnd* a, int bFromUI)
     {
-        int num = SendMessageW((HWND__*) *(int*) ((long) a + 1308L), 327U, 0U, 0);
+        int num = SendMessageW((HWND__*) *(int*) ((long) a + 1308L), ComboGetCurSel, 0U, 0);
         FILLTYPES_BITMASK fillTypeBitmask;
         if (-1 != num)
         {
@@ -459,7 +459,7 @@ internal partial class Module1
     {
         int result = 0;
         int num;
-        if (-1 != (num = SendMessageW((HWND__*) *(int*) ((long) a + 1308L), 327U, 0U, 0)))
+        if (-1 != (num = SendMessageW((HWND__*) *(int*) ((long) a + 1308L), ComboGetCurSel, 0U, 0)))
         {
             FILLTYPES_BITMASK num2;
             if ((FILLTYPES_BITMASK) 2 != (num2 = (FILLTYPES_BITMASK) SendMessageW((HWND__*) *(int*) ((long) a + 1308L), 336U, (uint) num, 0)) &&
@@ -484,7 +484,7 @@ internal partial class Module1
     {
         int result = 0;
         int num;
-        if (-1 != (num = SendMessageW((HWND__*) *(int*) ((long) a + 1724L), 327U, 0U, 0)))
+        if (-1 != (num = SendMessageW((HWND__*) *(int*) ((long) a + 1724L), ComboGetCurSel, 0U, 0)))
         {
             result = 0 == SendMessageW((HWND__*) *(int*) ((long) a + 1724L), 336U, (uint) num, 0) ? 1 : 0;
         }

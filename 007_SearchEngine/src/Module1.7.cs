@@ -93,10 +93,10 @@ internal partial class Module1
 
     internal static unsafe void HandleListSelection(CCreateNewCardDialog* a)
     {
-        int b = SendMessageW(*(int*)((nint)a + 288), 392u, 0u, 0);
+        int b = SendMessageW(*(int*)((nint)a + 288), NativeCodes.LB_GETCURSEL, 0u, 0);
         if (-1 != b)
         {
-            SendMessageW(*(int*)((nint)a + 288), 409u, (uint)b, 0);
+            SendMessageW(*(int*)((nint)a + 288), NativeCodes.LB_GETITEMDATA, (uint)b, 0);
             *(int*)((nint)a + 3256) = -1;
             *(int*)((nint)a + 3260) = -1;
             vop(a);
