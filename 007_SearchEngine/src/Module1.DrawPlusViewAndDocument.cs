@@ -831,8 +831,7 @@ partial class Module1
             {
                 showCommand = 5;
             }
-            int command = showCommand;
-            Module1.ShowWnd(navBar, command);
+            Module1.ShowWnd(navBar, showCommand);
         }
     }
     internal unsafe static void UpdateMeasureUnits(CDrawPlusView* view)

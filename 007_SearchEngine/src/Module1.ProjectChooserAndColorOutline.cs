@@ -19,8 +19,7 @@ internal partial class Module1
         }
         // Negative advances clamp to 0. Positive values round half away from zero, so 6.5 becomes
         // 7. Exactly zero falls into the subtract branch and stays 0. prevCh is never read.
-        int result = ((!(x2 < 0f)) ? ((!(x2 > 0f)) ? (int)(x2 - 0.5) : (int)(x2 + 0.5)) : 0);
-        return result;
+        return ((!(x2 < 0f)) ? ((!(x2 > 0f)) ? (int)(x2 - 0.5) : (int)(x2 + 0.5)) : 0);
     }
 
     /// <summary>
@@ -50,8 +49,7 @@ internal partial class Module1
         // set's ascent at offset 112. A zero at offset 4 gives an infinite or NaN float before the
         // int cast.
         float x = (float)((double)(float)((double)(*(float*)((nint)a + 16)) / (double)(float)(*(int*)((nint)a + 4))) * (double)(float)(*(int*)((nint)ptr + 112)));
-        int result = ((!(x > 0f)) ? (int)(x - 0.5) : (int)(x + 0.5));
-        return result;
+        return ((!(x > 0f)) ? (int)(x - 0.5) : (int)(x + 0.5));
     }
 
     internal unsafe static int GetScaledDescent(CCharAttributes* a)
@@ -59,8 +57,7 @@ internal partial class Module1
         CGlyphSet* ptr = uof(a);
         // Same scaling as GetScaledAscent, applied to the descent at offset 116.
         float x = (float)((double)(float)((double)(*(float*)((nint)a + 16)) / (double)(float)(*(int*)((nint)a + 4))) * (double)(float)(*(int*)((nint)ptr + 116)));
-        int result = ((!(x > 0f)) ? (int)(x - 0.5) : (int)(x + 0.5));
-        return result;
+        return ((!(x > 0f)) ? (int)(x - 0.5) : (int)(x + 0.5));
     }
 
     /// <summary>
@@ -168,8 +165,7 @@ internal partial class Module1
 
     internal unsafe static CRuntimeClass* GetRuntimeClassInfo()
     {
-        CRuntimeClass* runtimeClass = amnj();
-        return runtimeClass;
+        return amnj();
     }
 
     internal unsafe static void DataExchangeNoOp(CChooseAProject* a, CDataExchange* pDX)
@@ -487,8 +483,7 @@ internal partial class Module1
 
     internal unsafe static CRuntimeClass* GetButtonRuntimeClass()
     {
-        CRuntimeClass* runtimeClass = akhl();
-        return runtimeClass;
+        return akhl();
     }
 
     internal unsafe static AFX_MSGMAP* GetButtonMessageMap(CChooseAProjectButton* a)
@@ -602,8 +597,7 @@ internal partial class Module1
 
     internal unsafe static CRuntimeClass* GetColorDialogRuntimeClass()
     {
-        CRuntimeClass* runtimeClass = ampe();
-        return runtimeClass;
+        return ampe();
     }
 
     internal unsafe static AFX_MSGMAP* GetColorDialogMessageMap(CKColorDialog* a)
@@ -904,8 +898,7 @@ internal partial class Module1
 
     internal unsafe static CRuntimeClass* GetOutlinePageRuntimeClass()
     {
-        CRuntimeClass* runtimeClass = amnu();
-        return runtimeClass;
+        return amnu();
     }
 
     internal unsafe static void DoDataExchangeOutlineControls(CColorOutlinePage* a, CDataExchange* pDX)

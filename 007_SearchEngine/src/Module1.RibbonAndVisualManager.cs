@@ -914,8 +914,7 @@ internal partial class Module1
         // The value at offset 40 is returned unchanged when wantAbs agrees with the stored mode
         // flag at offset 36. Otherwise it is converted using the scale at offset 16. For example,
         // 2.0 with scale 12 gives 24 in absolute form, or about 0.167 when going the other way.
-        float result = ((wantAbs == 0) == (*(int*)((byte*)a + 36) == 0)) ? (*(float*)((byte*)a + 40)) : ((wantAbs == 0) ? (*(float*)((byte*)a + 40) / (*(float*)((byte*)a + 16))) : (*(float*)((byte*)a + 40) * (*(float*)((byte*)a + 16))));
-        return result;
+        return ((wantAbs == 0) == (*(int*)((byte*)a + 36) == 0)) ? (*(float*)((byte*)a + 40)) : ((wantAbs == 0) ? (*(float*)((byte*)a + 40) / (*(float*)((byte*)a + 16))) : (*(float*)((byte*)a + 40) * (*(float*)((byte*)a + 16))));
     }
 
     internal static unsafe ushort GetCharFlags(CCharAttributes* a)
@@ -928,8 +927,7 @@ internal partial class Module1
         // The value at offset 20 is divided by the integer at offset 4. When the flag at offset 32
         // is clear, it is first multiplied by the scale at offset 16. If the integer at offset 4
         // is zero, the float division yields infinity or NaN and does not throw.
-        float result = (*(int*)((byte*)a + 32) != 0) ? (*(float*)((byte*)a + 20) / (float)(*(int*)((byte*)a + 4))) : (*(float*)((byte*)a + 20) * (*(float*)((byte*)a + 16)) / (float)(*(int*)((byte*)a + 4)));
-        return result;
+        return (*(int*)((byte*)a + 32) != 0) ? (*(float*)((byte*)a + 20) / (float)(*(int*)((byte*)a + 4))) : (*(float*)((byte*)a + 20) * (*(float*)((byte*)a + 16)) / (float)(*(int*)((byte*)a + 4)));
     }
 
     internal static unsafe void RenderLineEdges(CAtCompositor* a, CAtLine* pLine, int logPos, int nClipPos, int bWordWrap, CRect SelBBox)
@@ -938,8 +936,7 @@ internal partial class Module1
         // The second render uses the line's last position, which is the count at offset 52 minus
         // one. The result is clamped to 0 so an empty line never passes -1.
         int num = *(int*)((byte*)pLine + 52) - 1;
-        int num2 = (0 <= num) ? num : 0;
-        int logPos2 = num2;
+        int logPos2 = (0 <= num) ? num : 0;
         RenderLinePosition(a, pLine, logPos2, nClipPos, bWordWrap, SelBBox);
     }
 

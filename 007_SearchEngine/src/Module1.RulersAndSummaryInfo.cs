@@ -24,8 +24,7 @@ internal partial class Module1
         }
         // For negative positions the offset is mirrored, which keeps the move pointing toward the
         // nearer line.
-        var f = pos < 0 ? -e : e;
-        return f;
+        return pos < 0 ? -e : e;
     }
     /// <summary>
     /// If allocation or construction throws, the finally block frees the raw block, because b stays

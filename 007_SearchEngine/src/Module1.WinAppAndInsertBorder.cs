@@ -423,8 +423,7 @@ internal partial class Module1
         int numerator;
         int denominator = f->m_nDenominator;
         numerator = f->m_nNumerator;
-        int result = MulDiv(val, numerator, denominator);
-        return result;
+        return MulDiv(val, numerator, denominator);
     }
 
     internal static unsafe int ScaleValueByFractionAlt(int val, CFraction* f)
@@ -432,8 +431,7 @@ internal partial class Module1
         int numerator;
         int denominator = f->m_nDenominator;
         numerator = f->m_nNumerator;
-        int result = MulDiv(val, numerator, denominator);
-        return result;
+        return MulDiv(val, numerator, denominator);
     }
 
     internal static unsafe int EnhMFEnumerator(HDC__* hdc, tagHANDLETABLE* lpht, tagENHMETARECORD* lpmr, int cObj, int lParam)
@@ -1152,14 +1150,12 @@ internal partial class Module1
     {
         // For example, 3 pointers is 12 bytes, and the result is _Ptr + 3.
         uint byteCount = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
-        brw_BrowseCategory** result = (brw_BrowseCategory**)((nint)memmove((void*)_Ptr, (void*)_First, byteCount) + (int)byteCount);
-        return result;
+        return (brw_BrowseCategory**)((nint)memmove((void*)_Ptr, (void*)_First, byteCount) + (int)byteCount);
     }
 
     internal static unsafe _TREEITEM* GetNextTreeItem(CTreeCtrl* a, _TREEITEM* hItem, uint nCode)
     {
-        _TREEITEM* result = (_TREEITEM*)SendMessageW(a->m_hWnd, 4362u, nCode, hItem);
-        return result;
+        return (_TREEITEM*)SendMessageW(a->m_hWnd, 4362u, nCode, hItem);
     }
 
     internal static unsafe int GetGroupCount(CGroupDo* a)
