@@ -395,7 +395,7 @@ internal unsafe partial class Module1 {
 				case 40: {
 					// A plain up or down arrow on a closed list opens the drop-down instead of
 					// changing the selection; with Alt or Ctrl held, the default handling is used.
-					if (global::Module1.GetKeyState(18) >= 0 && global::Module1.GetKeyState(17) >= 0 && ((int) (global::Module1.SendMessageW(hwnd, 343U, 0U, 0))) == 0) {
+					if (global::Module1.GetKeyState(18) >= 0 && global::Module1.GetKeyState(17) >= 0 && global::Module1.SendMessageW(hwnd, 343U, 0U, 0) == 0) {
 						global::Module1.SendMessageW(hwnd, 335U, 1U, 0);
 						return 1;
 					}
