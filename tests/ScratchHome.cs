@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 
+// Test classes run one after another: Mono 6.8 with MONO_IOMAP=all can crash when several
+// threads map paths at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace System.Runtime.CompilerServices
 {
     [AttributeUsage(AttributeTargets.Method)]
