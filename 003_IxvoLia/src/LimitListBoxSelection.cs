@@ -39,8 +39,7 @@ public class LimitListBoxSelection
             _suspendEvent = true;
             for( int i = _maxCount; i <= _list.SelectedItems.Count - 1; ++i )
             {
-                object item = _list.SelectedItems[i];
-                lstNeedUnSelectItems.Add(item);
+                lstNeedUnSelectItems.Add(_list.SelectedItems[i]);
             }
             foreach (object item in lstNeedUnSelectItems)
             {

@@ -1348,14 +1348,12 @@ namespace ESDImageProcessor
                 if (laxIndex == 0)
                     laxIndex = 1;
 
-                uint imageOffset = 0;
-
                 FileStream randomReadLib = null;
                 BinaryReader randomBReader = null;
                 FileStream fsWrite = null;
                 try
                 {
-                    imageOffset = imgLibDict[laxName][laxIndex - 1].offsetImage;
+                    uint imageOffset = imgLibDict[laxName][laxIndex - 1].offsetImage;
                     randomReadLib = new FileStream(laxName, FileMode.Open, FileAccess.Read, FileShare.Read);
                     randomReadLib.Seek(imageOffset, SeekOrigin.Begin);
                     randomBReader = new BinaryReader(randomReadLib);

@@ -95,18 +95,15 @@ namespace Telranix.ContentBrowser.Extension.Misc
                 TreeViewItem tvi = (TreeViewItem)parent.ItemContainerGenerator.ContainerFromItem(target);
                 if (tvi != null)
                 {
-                    if (tvi.ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated)
-                    {
-                        tvi.IsExpanded = true;
-                        lastExpandedItem = tvi;
-                        DoNextLevel();
-                        return;
-                    }
-                    // The children's containers do not exist until the expand produces them, so
-                    // the next level waits on this event.
-                    tvi.ItemContainerGenerator.StatusChanged += new System.EventHandler(OnGeneratorStatusChanged);
+                    // Unless an earlier expand already produced them, the children's containers do
+                    // not exist until the expand does, so the next level waits on this event.
+                    bool generated = tvi.ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated;
+                    if (!generated)
+                        tvi.ItemContainerGenerator.StatusChanged += new System.EventHandler(OnGeneratorStatusChanged);
                     tvi.IsExpanded = true;
                     lastExpandedItem = tvi;
+                    if (generated)
+                        DoNextLevel();
                 }
             }
         }
