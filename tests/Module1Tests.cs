@@ -120,6 +120,24 @@ namespace Tests
         }
 
         [Fact]
+        public void CurveResetsShadesAndPaperSizesUseTheirOwnFields()
+        {
+            int* curve = stackalloc int[18];
+            curve[8] = 5; curve[16] = 5;
+            global::Module1.ResetCurveData((CCurve*)curve);
+            Assert.Equal(new[] { 0, 0 }, new[] { curve[8], curve[16] });
+
+            int* fill = stackalloc int[8];
+            fill[3] = 2;
+            global::Module1.SetShade((WinDEFill*)fill, 0);
+            Assert.True(global::Module1.IsZeroShade((WinDEFill*)fill));
+
+            int* size = stackalloc int[2];
+            global::Module1.GetPaperSize((CSize*)size, 22);
+            Assert.Equal(new[] { 6840, 15840 }, new[] { size[0], size[1] });
+        }
+
+        [Fact]
         public void DatesStepByMonthsAndRectanglesScale()
         {
             ushort* date = stackalloc ushort[8];

@@ -783,6 +783,7 @@ internal partial class Module1
         *(int*)((nint)a + 16) = 0;
         *(int*)((nint)a + 12) = 0;
         *(int*)((nint)a + 28) = 0;
+        *(int*)((nint)a + 32) = 0;
 
         void* flags = *(void**)((nint)a + 40);
         if (flags != null)
@@ -793,6 +794,7 @@ internal partial class Module1
         *(int*)((nint)a + 48) = 0;
         *(int*)((nint)a + 44) = 0;
         *(int*)((nint)a + 60) = 0;
+        *(int*)((nint)a + 64) = 0;
     }
 
     internal static unsafe void TransformCurvePoints(CCurve* a, CLtBase* lt)

@@ -668,7 +668,7 @@ internal partial class Module1
     internal static unsafe CRuntimeClass* GetFillClass() => amls();
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsZeroShade(WinDEFill* fill) => *(int*)(((sbyte*)fill) + 12) == 0;
+    internal static unsafe bool IsZeroShade(WinDEFill* fill) => *(int*)(((sbyte*)fill) + 16) == 0;
 
     internal static unsafe void SetShade(WinDEFill* fill, int shade) => *(int*)(((sbyte*)fill) + 16) = shade;
 

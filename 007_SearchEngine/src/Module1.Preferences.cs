@@ -755,7 +755,7 @@ internal unsafe static CSize* GetPaperSize(CSize* size, short paper) {
 			*(int*)((nint)size + 4) = 14940;
 			break;
 		case 0x15:
-			*(int*)size = 6480;
+			*(int*)size = 6840;
 			*(int*)((nint)size + 4) = 15840;
 			break;
 		case 0x16:
