@@ -63,7 +63,11 @@ namespace Tests
             Assert.True(b.IsDoubleSided);
             Assert.Equal(100, a.Paper.Size.Width);
             Assert.NotSame(a.Pages, b.Pages);
-            Assert.Same(a.Pages[0], b.Pages[0]);
+
+            a.AddPage();
+            CalroriaLayout c = a.Clone();
+            c.RemovePage(0);
+            Assert.Equal(2, a.Pages[1].Front.SpreadLayout.Spreads[0].Index);
         }
 
         [Fact]

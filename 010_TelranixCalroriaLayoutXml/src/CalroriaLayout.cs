@@ -80,19 +80,21 @@ namespace Telranix.CalroriaLayoutXml
                     int nPageWidth, nPageHeight;
                     int nLeftMargin, nTopMargin, nRightMargin, nBottomMargin;
                     // The casts throw InvalidCastException if a stored value is not an int.
-                    // Missing values fall back to the literals given here.
-                    nPageWidth = (int)Microsoft.Win32.Registry.LocalMachine.GetValue(strKeyBase + "Page Width", 15840);
-                    nPageHeight = (int)Microsoft.Win32.Registry.LocalMachine.GetValue(strKeyBase + "Page Height", 12240);
-                    nLeftMargin = (int)Microsoft.Win32.Registry.LocalMachine.GetValue(strKeyBase + "Left Margin", 360);
-                    nTopMargin = (int)Microsoft.Win32.Registry.LocalMachine.GetValue(strKeyBase + "Top Margin", 360);
-                    nRightMargin = (int)Microsoft.Win32.Registry.LocalMachine.GetValue(strKeyBase + "Right Margin", 360);
-                    nBottomMargin = (int)Microsoft.Win32.Registry.LocalMachine.GetValue(strKeyBase + "Bottom Margin", 360);
+                    // A missing key or value falls back to the literals given here.
+                    Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strKeyBase);
+                    nPageWidth = (int)(key?.GetValue("Page Width") ?? 15840);
+                    nPageHeight = (int)(key?.GetValue("Page Height") ?? 12240);
+                    nLeftMargin = (int)(key?.GetValue("Left Margin") ?? 360);
+                    nTopMargin = (int)(key?.GetValue("Top Margin") ?? 360);
+                    nRightMargin = (int)(key?.GetValue("Right Margin") ?? 360);
+                    nBottomMargin = (int)(key?.GetValue("Bottom Margin") ?? 360);
+                    key?.Close();
 
                     // Sizes are in units of 1/1440 inch (see GetSizeString). The fallback 15840 x
                     // 12240 is 11 x 8.5 inches.
                     _default.Paper = new Paper("Custom");
                     _default.Paper.Size = new Size(nPageWidth, nPageHeight);
-                    _default.Margin = new Margin(360,360,360,360); 
+                    _default.Margin = new Margin(nLeftMargin, nTopMargin, nRightMargin, nBottomMargin);
 
                     _default.Pages = new Page[1];
                     _default.Pages[0] = new Page();
@@ -120,9 +122,8 @@ namespace Telranix.CalroriaLayoutXml
         }
 
         /// <summary>
-        /// Margin, Thumbnail, Paper and PageLayout are copied by value. Color, and the Page objects
-        /// inside Pages, are shared with the source: the array is new but its elements are the same
-        /// instances.
+        /// Margin, Thumbnail, Paper, PageLayout and each Page are copied by value. Color is shared
+        /// with the source.
         /// </summary>
         public CalroriaLayout Clone()
         {
@@ -160,7 +161,7 @@ namespace Telranix.CalroriaLayoutXml
 
             if (_Pages != null)
             {
-                layout._Pages = (Page[])_Pages.Clone();
+                layout._Pages = Array.ConvertAll(_Pages, page => page.Clone());
             }
             return layout;
         }
@@ -1425,8 +1426,7 @@ namespace Telranix.CalroriaLayoutXml
             }
             if (_Spreads != null)
             {
-                // Shallow copy: the new array holds the same Spread instances as the source.
-                spreadLayout.Spreads = (Spread[])_Spreads.Clone();
+                spreadLayout.Spreads = Array.ConvertAll(_Spreads, spread => spread.Clone());
             }
             return spreadLayout;
         }
