@@ -10,6 +10,7 @@ using System.IO;
 using System.Net;
 using System.Windows.Threading;
 using System.Dynamic;
+using System.Web.Script.Serialization;
 using Facebook;
 
 namespace ShareModule.Facebook
@@ -65,7 +66,7 @@ namespace ShareModule.Facebook
 				// get the URI link to the uploaded photo
 				try
 				{
-					global::Facebook.JsonObject oResult = (global::Facebook.JsonObject)args.GetResultData();
+					IDictionary<string, object> oResult = (IDictionary<string, object>)args.GetResultData();
 					if (oResult != null)
 					{
 						string link = (string)oResult["link"];
@@ -91,6 +92,8 @@ namespace ShareModule.Facebook
 			dynamic parameters = new ExpandoObject();
 			parameters.path = path;
 			parameters.message = description;
+			parameters.profile = destinationProfile;
+			parameters.tags = new JavaScriptSerializer().Serialize(tags.ConvertAll(id => new { tag_uid = id }));
 
 			// A background thread does not keep the process alive if the wizard closes mid-upload.
 			Thread oThread = new Thread(UploadThread);
@@ -103,26 +106,27 @@ namespace ShareModule.Facebook
 		private void UploadThread(dynamic param)
 		{
 			// do the operation here, do not show progress bar (or else it will be blocking and frozen
+			FacebookApiEventArgs args;
 			try
 			{
 				WebClient wc = new WebClient();
+				// The photo goes to the destination profile's photos, tagged with the people to tag.
 				// A null message is sent as empty, and the message is URI-escaped. The file at
 				// param.path is posted as the request body.
 				byte[] retData = wc.UploadFile(
-					"https://graph.facebook.com/me/photos?access_token=" + FBClient.AccessToken + "&message=" + System.Uri.EscapeDataString((string)param.message ?? ""),
+					"https://graph.facebook.com/" + param.profile + "/photos?access_token=" + FBClient.AccessToken + "&message=" + System.Uri.EscapeDataString((string)param.message ?? "") + "&tags=" + System.Uri.EscapeDataString((string)param.tags),
 					"POST",
 					param.path);
 				string result = System.Text.Encoding.ASCII.GetString(retData);
+				args = new FacebookApiEventArgs(null, new JavaScriptSerializer().DeserializeObject(result));
 			}
 			catch (WebException ex)
 			{
-				m_bIsError = true;
-				m_strError.Add(ex.Message);
+				args = new FacebookApiEventArgs(ex, null);
 			}
-			// Both calls run on the UI thread in this order. The next item is dequeued only after
-			// this upload ends, so uploads run one at a time.
-			this.Dispatcher.BeginInvoke(new Action(DisableProgressBar));
-			this.Dispatcher.BeginInvoke(new Action(CheckIfNeedUpload));
+			// UploadComplete runs on the UI thread. The next item is dequeued only after this upload
+			// ends, so uploads run one at a time.
+			this.Dispatcher.BeginInvoke(new Action(() => UploadComplete(FBClient, args)));
 		}
 
 		/// <summary>
