@@ -135,6 +135,8 @@ namespace Tests
             int* size = stackalloc int[2];
             global::Module1.GetPaperSize((CSize*)size, 22);
             Assert.Equal(new[] { 6840, 15840 }, new[] { size[0], size[1] });
+            global::Module1.GetPaperSize((CSize*)size, 7);
+            Assert.Equal(new[] { 10440, 15120 }, new[] { size[0], size[1] });
         }
 
         [Fact]

@@ -704,8 +704,8 @@ internal unsafe static CSize* GetPaperSize(CSize* size, short paper) {
 			*(int*)((nint)size + 4) = 12240;
 			break;
 		case 6:
-			*(int*)size = 10800;
-			*(int*)((nint)size + 4) = 14400;
+			*(int*)size = 10440;
+			*(int*)((nint)size + 4) = 15120;
 			break;
 		case 7:
 			*(int*)size = 16837;
